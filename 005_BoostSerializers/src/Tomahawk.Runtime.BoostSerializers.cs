@@ -1,12 +1,12 @@
 using System;
 using Tomahawk.Runtime.Components;
 using Tomahawk.Runtime.Logic;
-using Tomahawk.Runtime.Logic.XEngineConfiguration;
+using static Tomahawk.Runtime.Logic.XEngineConfiguration;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Tomahawk.Serialization.SerialBoost;
 using Tomahawk.Serialization.SerialBoost.IO;
-using Tomahawk.Runtime.Rendering.Materials.SASMaterial;
+using static Tomahawk.Runtime.Rendering.Materials.SASMaterial;
 using Tomahawk.Runtime.Rendering;
 using BoostSerializers;
 

@@ -1,5 +1,5 @@
 using System;
-using Tomahawk.Runtime.Localization.LocalizationManager;
+using static Tomahawk.Runtime.Localization.LocalizationManager;
 
 namespace BoostSerializers
 {

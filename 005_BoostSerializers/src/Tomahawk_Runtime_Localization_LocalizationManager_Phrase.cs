@@ -1,4 +1,4 @@
-using Tomahawk.Runtime.Localization.LocalizationManager;
+using static Tomahawk.Runtime.Localization.LocalizationManager;
 
 namespace BoostSerializers
 {
