@@ -1,0 +1,89 @@
+// Stand-in of the XNA 3.1 API (Effect, BasicEffect, EffectPool).
+using System;
+
+namespace Microsoft.Xna.Framework.Graphics
+{
+    /// <summary>
+    /// A shader effect. Loaded from an asset it is a blank placeholder: no techniques, no
+    /// parameters, and no current technique.
+    /// </summary>
+    public class Effect : GraphicsResource
+    {
+        private EffectParameterCollection parameters;
+        private EffectTechniqueCollection techniques;
+
+        internal Effect()
+            : this(null, new EffectTechnique[0])
+        {
+        }
+
+        internal Effect(GraphicsDevice graphicsDevice, EffectTechnique[] techniques)
+            : base(graphicsDevice)
+        {
+            this.parameters = new EffectParameterCollection(new EffectParameter[0]);
+            this.techniques = new EffectTechniqueCollection(techniques);
+            this.CurrentTechnique = techniques.Length > 0 ? techniques[0] : null;
+        }
+
+        public EffectParameterCollection Parameters { get { return this.parameters; } }
+
+        public EffectTechniqueCollection Techniques { get { return this.techniques; } }
+
+        public EffectTechnique CurrentTechnique { get; set; }
+
+        public void Begin()
+        {
+        }
+
+        public void End()
+        {
+        }
+
+        /// <summary>
+        /// A copy of the effect for another device, with its own techniques and parameters.
+        /// </summary>
+        public virtual Effect Clone(GraphicsDevice device)
+        {
+            return new Effect(device, new EffectTechnique[0]);
+        }
+    }
+
+    /// <summary>
+    /// The built-in effect: one technique of one pass.
+    /// </summary>
+    public class BasicEffect : Effect
+    {
+        public BasicEffect(GraphicsDevice device, EffectPool effectPool)
+            : base(device, new EffectTechnique[] { new EffectTechnique("BasicEffect", new EffectPass[] { new EffectPass("P0") }) })
+        {
+            this.World = Matrix.Identity;
+            this.View = Matrix.Identity;
+            this.Projection = Matrix.Identity;
+        }
+
+        public Matrix World { get; set; }
+        public Matrix View { get; set; }
+        public Matrix Projection { get; set; }
+        public bool VertexColorEnabled { get; set; }
+
+        public override Effect Clone(GraphicsDevice device)
+        {
+            BasicEffect clone = new BasicEffect(device, null);
+            clone.World = this.World;
+            clone.View = this.View;
+            clone.Projection = this.Projection;
+            clone.VertexColorEnabled = this.VertexColorEnabled;
+            return clone;
+        }
+    }
+
+    /// <summary>
+    /// Shares parameters among effects.
+    /// </summary>
+    public sealed class EffectPool : IDisposable
+    {
+        public void Dispose()
+        {
+        }
+    }
+}

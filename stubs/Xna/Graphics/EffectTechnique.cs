@@ -1,0 +1,88 @@
+// Stand-in of the XNA 3.1 API (EffectTechnique, EffectPass and their collections).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace Microsoft.Xna.Framework.Graphics
+{
+    /// <summary>
+    /// A rendering technique of an effect, made of passes.
+    /// </summary>
+    public sealed class EffectTechnique
+    {
+        internal EffectTechnique(string name, EffectPass[] passes)
+        {
+            this.Name = name;
+            this.Passes = new EffectPassCollection(passes);
+            this.Annotations = new EffectAnnotationCollection(new EffectAnnotation[0]);
+        }
+
+        public string Name { get; private set; }
+        public EffectPassCollection Passes { get; private set; }
+        public EffectAnnotationCollection Annotations { get; private set; }
+
+        /// <summary>
+        /// Whether the device can run the technique; the stand-in runs every technique.
+        /// </summary>
+        public bool Validate()
+        {
+            return true;
+        }
+    }
+
+    public sealed class EffectPass
+    {
+        internal EffectPass(string name)
+        {
+            this.Name = name;
+            this.Annotations = new EffectAnnotationCollection(new EffectAnnotation[0]);
+        }
+
+        public string Name { get; private set; }
+        public EffectAnnotationCollection Annotations { get; private set; }
+
+        public void Begin()
+        {
+        }
+
+        public void End()
+        {
+        }
+    }
+
+    public sealed class EffectTechniqueCollection : IEnumerable<EffectTechnique>
+    {
+        private List<EffectTechnique> items;
+
+        internal EffectTechniqueCollection(EffectTechnique[] items)
+        {
+            this.items = new List<EffectTechnique>(items);
+        }
+
+        public int Count { get { return this.items.Count; } }
+
+        public EffectTechnique this[int index] { get { return this.items[index]; } }
+
+        public IEnumerator<EffectTechnique> GetEnumerator() { return this.items.GetEnumerator(); }
+
+        IEnumerator IEnumerable.GetEnumerator() { return this.items.GetEnumerator(); }
+    }
+
+    public sealed class EffectPassCollection : IEnumerable<EffectPass>
+    {
+        private List<EffectPass> items;
+
+        internal EffectPassCollection(EffectPass[] items)
+        {
+            this.items = new List<EffectPass>(items);
+        }
+
+        public int Count { get { return this.items.Count; } }
+
+        public EffectPass this[int index] { get { return this.items[index]; } }
+
+        public IEnumerator<EffectPass> GetEnumerator() { return this.items.GetEnumerator(); }
+
+        IEnumerator IEnumerable.GetEnumerator() { return this.items.GetEnumerator(); }
+    }
+}

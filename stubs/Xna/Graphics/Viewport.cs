@@ -1,0 +1,30 @@
+// Stand-in of the XNA 3.1 API (Microsoft.Xna.Framework.Graphics.Viewport).
+using System;
+
+namespace Microsoft.Xna.Framework.Graphics
+{
+    /// <summary>
+    /// The rectangle of the render target that is drawn into.
+    /// </summary>
+    [Serializable]
+    public struct Viewport
+    {
+        private int x;
+        private int y;
+        private int width;
+        private int height;
+
+        internal Viewport(int x, int y, int width, int height)
+        {
+            this.x = x;
+            this.y = y;
+            this.width = width;
+            this.height = height;
+        }
+
+        public int X { get { return this.x; } set { this.x = value; } }
+        public int Y { get { return this.y; } set { this.y = value; } }
+        public int Width { get { return this.width; } set { this.width = value; } }
+        public int Height { get { return this.height; } set { this.height = value; } }
+    }
+}
