@@ -48,6 +48,7 @@ namespace XMas
         public Guid DestinationGuid
         {
             get {return _IDdestination;}
+            set {_IDdestination = value;}
         }
 
         /// <summary>

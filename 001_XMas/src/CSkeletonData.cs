@@ -26,6 +26,7 @@ namespace XMas
 		public class CAnimationData
 		{
             public float frame_rate;
+            public List<CFramesData> list_frames;
 		};
 
 
@@ -66,11 +67,16 @@ namespace XMas
         public AnimationNameConverter() { }
     }
 
-    // Declare all the classes not used.
+    // The content readers of the skinning data stored in a model's Tag.
     public class CSkeletonDataReader : ContentTypeReader<CSkeletonData>
     {
         public CSkeletonDataReader()
         {
+        }
+
+        protected override CSkeletonData Read(ContentReader input, CSkeletonData existingInstance)
+        {
+            return CSkeletonData.ReadSkeletonData(input);
         }
     }
 
@@ -79,6 +85,11 @@ namespace XMas
         public CAnimationDataReader()
         {
         }
+
+        protected override CSkeletonData.CAnimationData Read(ContentReader input, CSkeletonData.CAnimationData existingInstance)
+        {
+            return CSkeletonData.ReadAnimationData(input);
+        }
     }
 
     public class CFramesDataReader : ContentTypeReader<CSkeletonData.CFramesData>
@@ -86,12 +97,22 @@ namespace XMas
         public CFramesDataReader()
         {
         }
+
+        protected override CSkeletonData.CFramesData Read(ContentReader input, CSkeletonData.CFramesData existingInstance)
+        {
+            return CSkeletonData.ReadFramesData(input);
+        }
     }
 
     public class CSkeletonNodeReader : ContentTypeReader<CSkeletonData.CSkeletonNode>
     {
         public CSkeletonNodeReader()
         {
+        }
+
+        protected override CSkeletonData.CSkeletonNode Read(ContentReader input, CSkeletonData.CSkeletonNode existingInstance)
+        {
+            return CSkeletonData.ReadSkeletonNode(input);
         }
     }
 }

@@ -29,6 +29,7 @@ namespace XMas
         public object ReflexionObject
         {
             get { return _reflexionObject; }
+            set { _reflexionObject = value; }
         }
         
         public int ScaleFactor
