@@ -2,8 +2,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using Tomahawk.Resources.Physics;
-using Tomahawk.Resources.Scene;
-using Tomahawk.Resources.Core;
 using Tomahawk.Resources.Audio;
 
 namespace Tomahawk.Runtime.Audio

@@ -2,9 +2,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Tomahawk.Runtime.Rendering;
-using Tomahawk.Resources.Parameters;
 using Tomahawk.Runtime.Input;
-using Tomahawk.Runtime.Base;
 
 namespace Tomahawk.Runtime.Components
 {
@@ -28,7 +26,7 @@ namespace Tomahawk.Runtime.Components
         /// </summary>
         public bool Activated { get { return Engine.Instance.CameraManager.ActiveCamera == Camera; } set { if (!Enabled) Engine.Instance.CameraManager.SetActiveCamera(label); } }
 
-        public static void Register(Game game, ref Resources.Parameters.FreeCamParameters parameters)
+        public static void Register(Game game, ref FreeCamParameters parameters)
         {
             // When disabled in the parameters nothing is created, so Instance stays null and
             // callers must check it.

@@ -10,7 +10,6 @@ using Tomahawk.Runtime.Scene;
 using Tomahawk.Runtime.Rendering;
 using Tomahawk.Runtime.Input;
 using Tomahawk.Runtime.Console;
-using Tomahawk.Runtime.Render;
 using Tomahawk.Runtime.Player;
 
 

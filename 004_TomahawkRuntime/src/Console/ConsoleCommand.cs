@@ -17,11 +17,12 @@ namespace Tomahawk.Runtime.Console
         }
 
         /// <summary>
-        /// Creates an empty table; IsCommandTableBuilt stays false until commands are added.
+        /// Creates the table with the engine's own command, help.
         /// </summary>
         public static void BuidCommandTable()
         {
             commandTable = new Dictionary<string, ConsoleCommand>();
+            commandTable.Add("help", new Commands.HelpCommand());
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Tomahawk.Runtime.Logging;
 using Xna = Microsoft.Xna.Framework;
 using Xna_Graphics = Microsoft.Xna.Framework.Graphics;
 using Tomahawk.Runtime.Input;

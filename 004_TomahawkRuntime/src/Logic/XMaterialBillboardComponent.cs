@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework;
 
 using Tomahawk.Runtime.Resources;
-using Tomahawk.Runtime.Rendering.Resources;
 using Tomahawk.Runtime.Rendering.Materials;
 using System.Xml.Serialization;
 

@@ -2,11 +2,8 @@ using Tomahawk.Runtime.Rendering.Objects;
 using System.Xml.Serialization;
 using Tomahawk.Runtime.Rendering.Materials;
 using Microsoft.Xna.Framework;
-using Tomahawk.Runtime.Physics.Model;
-using Tomahawk.Physics;
 using Tomahawk.Runtime.Scene;
 using Microsoft.Xna.Framework.Graphics;
-using Tomahawk.Runtime.View;
 using Tomahawk.Runtime.Rendering;
 
 namespace Tomahawk.Runtime.Logic

@@ -7,7 +7,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Tomahawk.Runtime.Scene;
 
 using Tomahawk.Runtime.Rendering.Particles;
-using Tomahawk.Runtime.Rendering.Camera;
 
 using Tomahawk.Runtime.Rendering.Materials;
 using Tomahawk.Runtime.Rendering;

@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using XMas.MessageBus;
 
 namespace Tomahawk.Runtime.Logic
 {

@@ -1,7 +1,5 @@
-using Tomahawk.Resources.Core;
 using Tomahawk.Runtime.Physics;
 using Tomahawk.Resources.Physics;
-using Tomahawk.Resources.Scene;
 using Tomahawk.Runtime.Rendering.Objects;
 using System.Xml.Serialization;
 

@@ -126,13 +126,13 @@ namespace Tomahawk.Runtime.Physics
                 // their simulated pose back onto the owner; other types are left alone.
                 switch (physActor.PhysicsType)
                 {
-                    case PhysicsActorType.StaticUser:
-                    case PhysicsActorType.KinematicUser:
+                    case PhysicsActorType.StaticActor:
+                    case PhysicsActorType.InterpActor:
                         Vector3 position = actor.SceneComponent.SceneNode.Position;
                         Quaternion rotation = actor.SceneComponent.SceneNode.Rotation;
                         physActor.MoveTo("root", position, rotation);
                         break;
-                    case PhysicsActorType.Dynamic:
+                    case PhysicsActorType.DynamicActor:
                         Vector3 aPosition = physActor.GetLocation("root");
                         Quaternion aRotation = physActor.GetRotation("root");
                         actor.SetLocation(aPosition);

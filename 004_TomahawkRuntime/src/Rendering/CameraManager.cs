@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Collections;
-using Tomahawk.Framework;
-using Tomahawk.Framework.Rendering;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 

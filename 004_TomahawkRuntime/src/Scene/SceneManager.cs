@@ -5,7 +5,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 
 using Tomahawk.Runtime.Debug;
-using Tomahawk.Runtime.Terrain;
 using Tomahawk.Runtime.Rendering;
 
 namespace Tomahawk.Runtime.Scene

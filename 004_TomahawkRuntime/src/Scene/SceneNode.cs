@@ -4,7 +4,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Tomahawk.Runtime.Rendering;
 using Tomahawk.Runtime.Rendering.Interfaces;
-using Tomahawk.Runtime.Rendering.Materials.SASEffect;
+using static Tomahawk.Runtime.Rendering.Materials.SASEffect;
 using Tomahawk.Runtime.Rendering.Objects;
 
 namespace Tomahawk.Runtime.Scene

@@ -1,8 +1,5 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using Tomahawk.Framework;
-using Tomahawk.Framework.IO;
-using Tomahawk.Runtime.Logic.Assets;
 using Tomahawk.Runtime.Logic.UI.Components;
 using System.Xml.Serialization;
 

@@ -373,7 +373,7 @@ namespace Tomahawk.Runtime.Networking.FileTransfer
 			// compress the serialized object
 			MemoryStream outStream = new MemoryStream(localFileListBuffer);
 			MemoryStream inStream = new MemoryStream();
-			ZlibStream compressor = new ZlibStream(inStream, CompressionMode.Compress, CompressionLevel.BEST_COMPRESSION);
+			ZlibStream compressor = new ZlibStream(inStream, CompressionMode.Compress, CompressionLevel.BestCompression);
 
 				copyStream(outStream, compressor);
 

@@ -1,6 +1,5 @@
 using Tomahawk.Resources.LightningBolts;
 using Tomahawk.Runtime.Rendering.Materials;
-using Tomahawk.Runtime.Rendering.Primitives;
 
 namespace Tomahawk.Runtime.Rendering.LightningBolts
 {

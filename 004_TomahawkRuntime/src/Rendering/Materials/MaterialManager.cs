@@ -174,7 +174,7 @@ namespace Tomahawk.Runtime.Rendering.Materials
                 {
                     string pathCollection = names[0];
                     string materialName = names[1];
-                    string rootPath = Path.GetDirectoryName(pathCollection);
+                    string rootPath = Path.GetDirectoryName(pathCollection.Replace('\\', '/'));
 
                     //Search effect table for collection
                     EffectsTable effectTable = null;

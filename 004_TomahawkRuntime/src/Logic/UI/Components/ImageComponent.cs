@@ -3,7 +3,6 @@ using System.Xml.Serialization;
 using Microsoft.Xna.Framework;
 using Tomahawk.Runtime.Logic.UI;
 using Tomahawk.Runtime.Canvas.Sprite;
-using Tomahawk.Runtime.View;
 using Tomahawk.Runtime.Canvas;
 using Microsoft.Xna.Framework.Graphics;
 using Tomahawk.Runtime.Localization;

@@ -1,12 +1,10 @@
 using Tomahawk.Runtime.Canvas;
 using Tomahawk.Runtime.Canvas.Sprite;
 using XMas;
-using XMS = XMas.XMasConfiguration.GameSettings;
-using XVS = XMas.XMasConfiguration.VideoSettings;
 using Tomahawk.Runtime.Localization;
 using Tomahawk.Runtime.Console;
 using System.Collections.Generic;
-using XStyleManager;
+using static Tomahawk.Runtime.Logic.UI.XStyleManager;
 using System.Xml.Serialization;
 
 using Microsoft.Xna.Framework;
@@ -14,7 +12,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Graphics.PackedVector;
 using Microsoft.Xna.Framework.Input;
-using Tomahawk.Runtime.Logic.General;
 
 namespace Tomahawk.Runtime.Logic.UI.Components
 {

@@ -1,0 +1,130 @@
+using System.Xml.Serialization;
+using Tomahawk.Serialization.SerialBoost;
+
+namespace Tomahawk.Runtime.Logic.UI
+{
+    /// <summary>
+    /// A UI object that holds child controls. The children read from an archetype are registered
+    /// as world children when the control initializes, so they are initialized, updated and
+    /// destroyed with it.
+    /// </summary>
+    public class XUIControl : XUIObject
+    {
+        [XmlElement("Controls")]
+        public SerializableList<XUIControl> ChildControls = new SerializableList<XUIControl>();
+
+        private XUIScene parentUIScene;
+
+        /// <summary>
+        /// The scene this control belongs to; null for a scene itself and for a control that
+        /// was never added to one.
+        /// </summary>
+        [XmlIgnore]
+        public XUIScene ParentUIScene
+        {
+            get { return this.parentUIScene; }
+        }
+
+        /// <summary>
+        /// The scene handed down to the children: this control when it is a scene, otherwise
+        /// its own scene.
+        /// </summary>
+        private XUIScene childrenScene
+        {
+            get
+            {
+                XUIScene scene = this as XUIScene;
+                return scene != null ? scene : this.parentUIScene;
+            }
+        }
+
+        /// <summary>
+        /// Children are registered before OnInitialize, so a scene can index them there, and they
+        /// are initialized after it, so they can use their parent's state.
+        /// </summary>
+        protected override void OnRegisterChildren()
+        {
+            base.OnRegisterChildren();
+
+            if (this.ChildControls != null)
+            {
+                foreach (XUIControl child in this.ChildControls)
+                {
+                    child.parentUIScene = this.childrenScene;
+                    RegisterAsChildren(child);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Adds a control at run time. Before this control is initialized the control is only
+        /// listed, and registered with the others; afterwards it is registered, indexed in the
+        /// scene and initialized at once.
+        /// </summary>
+        public void AddControl(XUIControl control)
+        {
+            if (this.ChildControls == null)
+            {
+                this.ChildControls = new SerializableList<XUIControl>();
+            }
+
+            this.ChildControls.Add(control);
+
+            if (this.Initialized)
+            {
+                control.parentUIScene = this.childrenScene;
+                XWorld.Instance.registerObject(this, "", control);
+                OnControlAddded(control);
+                control.Initialize();
+            }
+        }
+
+        /// <summary>
+        /// Takes a child control out of this control and destroys it.
+        /// </summary>
+        public void RemoveControl(XUIControl control)
+        {
+            if (this.ChildControls != null && this.ChildControls.Remove(control))
+            {
+                OnControlRemoved(control);
+                control.Destroy();
+            }
+        }
+
+        /// <summary>
+        /// Passes the new control on to the scene, which indexes it by name.
+        /// </summary>
+        protected virtual void OnControlAddded(XUIControl control)
+        {
+            if (this.parentUIScene != null)
+            {
+                this.parentUIScene.OnControlAddded(control);
+            }
+        }
+
+        protected virtual void OnControlRemoved(XUIControl control)
+        {
+            if (this.parentUIScene != null)
+            {
+                this.parentUIScene.OnControlRemoved(control);
+            }
+        }
+
+        /// <summary>
+        /// Runs once per frame before drawing, parents before their children.
+        /// </summary>
+        protected virtual void OnPreRender()
+        {
+            if (this.ChildControls != null)
+            {
+                foreach (XUIControl child in this.ChildControls)
+                {
+                    if (!child.MarkedForDestruction)
+                    {
+                        child.OnPreRender();
+                    }
+                }
+            }
+        }
+    }
+}
