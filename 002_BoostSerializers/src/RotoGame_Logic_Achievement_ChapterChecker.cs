@@ -1,5 +1,5 @@
 using RotoGame.Logic.Achievement;
-using RotoGame.Storage.SaveGame;
+using static RotoGame.Storage.SaveGame;
 using Tomahawk.Serialization.SerialBoost;
 using Tomahawk.Serialization.SerialBoost.IO;
 

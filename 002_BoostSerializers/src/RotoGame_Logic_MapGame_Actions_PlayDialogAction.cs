@@ -1,7 +1,7 @@
 using Tomahawk.Serialization.SerialBoost;
 using Tomahawk.Serialization.SerialBoost.IO;
 using RotoGame.Logic.MapGame.Actions;
-using RotoGame.Storage.SaveGame;
+using static RotoGame.Storage.SaveGame;
 
 namespace BoostSerializers {
     /// <summary>

@@ -1,8 +1,6 @@
 using RotoGame.Logic.MapGame.UI;
 using Tomahawk.Runtime.Logic.UI;
 using Tomahawk.Runtime.Logic;
-using Tomahawk.Runtime.Continuity;
-using Tomahawk.Runtime.Misc;
 using Tomahawk.Runtime.Rendering;
 using Tomahawk.Runtime.Canvas;
 using Tomahawk.Serialization.SerialBoost;

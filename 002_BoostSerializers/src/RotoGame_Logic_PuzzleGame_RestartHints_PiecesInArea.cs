@@ -2,7 +2,7 @@ using System;
 using Tomahawk.Serialization.SerialBoost;
 using Tomahawk.Serialization.SerialBoost.IO;
 using RotoGame.Logic.PuzzleGame.RestartHints;
-using RotoGame.Storage.Puzzle.Challenge;
+using static RotoGame.Storage.Puzzle.Challenge;
 using Microsoft.Xna.Framework;
 
 

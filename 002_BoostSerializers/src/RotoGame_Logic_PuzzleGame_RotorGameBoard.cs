@@ -5,18 +5,13 @@ using Tomahawk.Serialization.SerialBoost.IO;
 using RotoGame.Logic.PuzzleGame;
 using Tomahawk.Runtime.Logic;
 using Tomahawk.Runtime;
-using Tomahawk.Runtime.Presentation;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using System.Xml.Serialization;
 using RotoGame.Storage;
-using RotoGame.Storage.OptionsProviders;
-using RotoGame.Storage.Puzzle.Challenge;
 using RotoGame.Logic;
 using RotoGame.Logic.PuzzleGame.RestartHints;
-using Tomahawk.Runtime.Presentation.Uniterpolator;
-using Tomahawk.Runtime.Presentation.Uniterpolator.Placers;
 
 namespace BoostSerializers
 {

@@ -4,7 +4,6 @@ using Tomahawk.Serialization.SerialBoost.IO;
 using Tomahawk.Serialization.SerialBoost; 
 using RotoGame.Logic.RotoEditor.UI; 
 using Tomahawk.Runtime.Logic.UI; 
-using Tomahawk.Runtime.Canvas.CanvasManager; 
 using Tomahawk.Runtime.Timeline; 
 
 namespace BoostSerializers

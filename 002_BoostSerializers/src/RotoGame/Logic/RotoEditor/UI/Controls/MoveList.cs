@@ -4,7 +4,6 @@ using RotoGame.Logic.UI.Controls;
 using Tomahawk.Runtime.Logic.UI.Components;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using Tomahawk.Framework;
 
 
 namespace RotoGame.Logic.RotoEditor.UI.Controls

@@ -1,11 +1,4 @@
-using Tomahawk.Runtime.Logic.UI;
-using Microsoft.Xna.Framework;
 using RotoGame.Logic.UI.Controls;
-using Tomahawk.Runtime.Logic.UI.Components;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Tomahawk.Framework;
-
 
 namespace RotoGame.Logic.RotoEditor.UI.Controls
 {
@@ -13,7 +6,7 @@ namespace RotoGame.Logic.RotoEditor.UI.Controls
     /// Adds no members of its own, so every field saved for it is inherited from ValueList and its
     /// base controls.
     /// </summary>
-    public class MoveList : ValueList
+    public class TimeList : ValueList
     {
     }
 }
