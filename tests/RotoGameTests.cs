@@ -18,7 +18,7 @@ namespace Tests
         /// Writes the object as a package (object field framing, then the given serializer's
         /// output) and reads it back through SerialBoost in package mode.
         /// </summary>
-        private static T PackageRoundTrip<T>(BoostSerializer serializer, T obj)
+        internal static T PackageRoundTrip<T>(BoostSerializer serializer, T obj)
         {
             var stream = new MemoryStream();
             var writer = new EndianBinaryWriter(stream);
