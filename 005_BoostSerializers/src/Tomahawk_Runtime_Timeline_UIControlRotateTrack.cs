@@ -3,8 +3,8 @@ using Tomahawk.Serialization.SerialBoost.IO;
 
 namespace BoostSerializers {
 	/// <summary>
-	/// Serializer for UIControlRotateTrack; the record is the four BaseTrack fields followed by a
-	/// single angle expression.
+	/// Serializer for UIControlRotateTrack, the older name of UIControlRotationTrack; the record is
+	/// the four BaseTrack fields followed by a single angle expression.
 	/// </summary>
 	public class Tomahawk_Runtime_Timeline_UIControlRotateTrack : BoostSerializer
 	{
@@ -21,7 +21,7 @@ namespace BoostSerializers {
 		
 		public override object CreateInstance ()
 		{
-			return new Tomahawk.Runtime.Timeline.UIControlRotateTrack();
+			return new Tomahawk.Runtime.Timeline.UIControlRotationTrack();
 		}
 
 		public override void Serialize (object obj2Serialize, EndianBinaryWriter writer)
@@ -31,7 +31,7 @@ namespace BoostSerializers {
 		
 		public override void SerializeInner (object obj2Serialize, EndianBinaryWriter writer)
 		{
-		    Tomahawk.Runtime.Timeline.UIControlRotateTrack obj = (obj2Serialize as Tomahawk.Runtime.Timeline.UIControlRotateTrack);
+		    Tomahawk.Runtime.Timeline.UIControlRotationTrack obj = (obj2Serialize as Tomahawk.Runtime.Timeline.UIControlRotationTrack);
 			// The shared BaseTrack prefix is name, target, property, then interpolation, in the
 			// same order for every track type here.
 			writer.Write(((Tomahawk.Runtime.Timeline.BaseTrack)obj).name != null ? ((Tomahawk.Runtime.Timeline.BaseTrack)obj).name : "");
@@ -39,18 +39,18 @@ namespace BoostSerializers {
 			writer.Write(((Tomahawk.Runtime.Timeline.BaseTrack)obj).propertyName != null ? ((Tomahawk.Runtime.Timeline.BaseTrack)obj).propertyName : "");
 			writer.Write((int)((Tomahawk.Runtime.Timeline.BaseTrack)obj).interpolation);
 			// A null angle is stored as empty text, so reading never yields null here.
-			writer.Write(obj.angle != null ? obj.angle : "");
+			writer.Write(obj.rotation != null ? obj.rotation : "");
 		}
 		
 		public override void DeserializeInner (EndianBinaryReader reader, object targetObj)
 		{
-		    Tomahawk.Runtime.Timeline.UIControlRotateTrack obj = (targetObj as Tomahawk.Runtime.Timeline.UIControlRotateTrack);
+		    Tomahawk.Runtime.Timeline.UIControlRotationTrack obj = (targetObj as Tomahawk.Runtime.Timeline.UIControlRotationTrack);
 			((Tomahawk.Runtime.Timeline.BaseTrack)obj).name = reader.ReadString();
 			((Tomahawk.Runtime.Timeline.BaseTrack)obj).targetName = reader.ReadString();
 			((Tomahawk.Runtime.Timeline.BaseTrack)obj).propertyName = reader.ReadString();
 			((Tomahawk.Runtime.Timeline.BaseTrack)obj).interpolation = (Tomahawk.Runtime.Timeline.BaseTrack.InterpolationMethod)reader.ReadInt32();
 			// This is the last read and must line up with the single angle write above.
-			obj.angle = reader.ReadString();
+			obj.rotation = reader.ReadString();
 		}
 	}
 }
