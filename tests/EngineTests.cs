@@ -1,6 +1,9 @@
 using System;
 using System.IO;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Graphics;
 using RotoGame.Logic.PuzzleGame;
+using Tomahawk.Runtime;
 using Tomahawk.Runtime.Logic;
 using Tomahawk.Runtime.Logic.UI;
 using Tomahawk.Serialization.SerialBoost;
@@ -60,6 +63,14 @@ namespace Tests
 
             string log = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Storage", "Console", "console.log"));
             Assert.Contains(">> frobnicate", log);
+        }
+
+        [Fact]
+        public void GameStateLoadsContentByItsPath()
+        {
+            ContentManager content = Engine.Instance.CurrentGameState.ContentManager;
+
+            Assert.NotNull(content.Load<SpriteFont>("Tomahawk.Content\\Debug\\DebugWriter"));
         }
 
         [Fact]

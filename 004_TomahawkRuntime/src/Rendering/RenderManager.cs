@@ -386,9 +386,8 @@ namespace Tomahawk.Runtime.Rendering
         private bool OnVisitScene(SceneNode node)
         {
             int count = 16;
-            // Note that i goes up to 16 inclusive. Bit i of the node's group mask places the node
-            // in list i.
-            for (int i = 0, mask = 0x1; i <= count; ++i, mask <<= 1)
+            // Bit i of the node's group mask places the node in list i.
+            for (int i = 0, mask = 0x1; i < count; ++i, mask <<= 1)
             {
                 var group = node.RenderGroups;
                 if (node.Visible && (((int)group & mask) != 0))

@@ -292,9 +292,8 @@ namespace Tomahawk.Runtime.Resources
             if (NormalizePaths)
             {
               string full = Path.GetFullPath(asset.assetName);
-              // Strips the root directory plus its separator; this assumes the full path starts
-              // with RootDirectory, otherwise the name is wrong or Substring throws.
-              asset.assetName = full.Substring(RootDirectory.Length + 1);
+              // The full path made relative again, so every spelling of a path gives one name.
+              asset.assetName = Path.GetRelativePath(".", full);
             }
 
             switch (asset.assetType)
@@ -510,7 +509,7 @@ namespace Tomahawk.Runtime.Resources
         if (NormalizePaths)
         {
           string full = Path.GetFullPath(assetName);
-          assetName = full.Substring(RootDirectory.Length + 1);
+          assetName = Path.GetRelativePath(".", full);
         }
 
         // do the actual loading
