@@ -154,8 +154,8 @@ namespace Tomahawk.Runtime.Localization {
                     string sourcePackage = Id.Substring(2, packageNameSeparator - 2);
                     string phraseId = Id.Substring(3 + sourcePackage.Length);
                     LocalizationPackage source = null;
-                    if (loadedPackages.TryGetValue(phraseId, out source)) {
-                        if (source.PhraseDictionary.TryGetValue(sourcePackage, out localized)) {
+                    if (loadedPackages.TryGetValue(sourcePackage, out source)) {
+                        if (source.PhraseDictionary.TryGetValue(phraseId, out localized)) {
                             found = true;
                         }
                     }

@@ -35,15 +35,6 @@ namespace Tomahawk.Runtime.Logic
 
         private IPhysicsActor physicsActor;
 
-        /// <summary>
-        /// The linked physics actor, or null before play begins or without physics.
-        /// </summary>
-        [XmlIgnore]
-        public IPhysicsActor PhysicsActor
-        {
-            get { return this.physicsActor; }
-        }
-
         protected override void OnPreBeginPlay()
         {
             base.OnPreBeginPlay();

@@ -14,11 +14,6 @@ namespace Tomahawk.Runtime.Storage
         /// <summary>
         /// Show the device selector again at once.
         /// </summary>
-        Force,
-
-        /// <summary>
-        /// Do nothing further; the manager stays without a device.
-        /// </summary>
-        Cancel
+        Force
     }
 }

@@ -21,15 +21,6 @@ namespace Tomahawk.Runtime.Timeline
 
         private Curve curveSaturation;
 
-        public DesaturateEffectTrack()
-        {
-        }
-
-        public DesaturateEffectTrack(string name)
-            : base(name)
-        {
-        }
-
         protected override string GetEffectFile()
         {
             return "Tomahawk.Content\\SpriteEffects\\DesaturateEffect";

@@ -27,15 +27,6 @@ namespace Tomahawk.Runtime.Timeline
         Curve curveB;
         Curve curveA;
 
-        public UIControlColorTrack()
-        {
-        }
-
-        public UIControlColorTrack(string name)
-            : base(name)
-        {
-        }
-
         protected override bool OnLoad(GraphicsDevice graphics, ContentManager contentManager)
         {
             curveR = LoadCurve(contentManager, r);

@@ -19,13 +19,6 @@ namespace Tomahawk.Runtime.Timeline
         Curve curveX;
         Curve curveY;
 
-        public Vector2Track()
-            : base()
-        {
-        }
-
-        public Vector2Track(string name) : base(name) { }
-
         protected override bool OnLoad(GraphicsDevice graphics, ContentManager contentManager)
         {
             curveX = LoadCurve(contentManager, x);

@@ -10,16 +10,8 @@ namespace Tomahawk.Runtime.Utils
     {
         private static Dictionary<string, Profile> sections = new Dictionary<string, Profile>();
 
-        private string name;
-
-        public string Name
+        private Profile()
         {
-            get { return this.name; }
-        }
-
-        private Profile(string name)
-        {
-            this.name = name;
         }
 
         public static Profile Get(string section)
@@ -29,7 +21,7 @@ namespace Tomahawk.Runtime.Utils
                 Profile profile;
                 if (!sections.TryGetValue(section, out profile))
                 {
-                    profile = new Profile(section);
+                    profile = new Profile();
                     sections.Add(section, profile);
                 }
                 return profile;

@@ -39,7 +39,7 @@ namespace Microsoft.Xna.Framework.Audio
 
         public AudioCategory GetCategory(string name)
         {
-            return new AudioCategory(name);
+            return new AudioCategory();
         }
 
         /// <summary>
@@ -68,14 +68,6 @@ namespace Microsoft.Xna.Framework.Audio
     /// </summary>
     public struct AudioCategory
     {
-        private string name;
-
-        internal AudioCategory(string name)
-        {
-            this.name = name;
-        }
-
-        public string Name { get { return this.name; } }
     }
 
     /// <summary>
@@ -116,7 +108,7 @@ namespace Microsoft.Xna.Framework.Audio
         /// </summary>
         public Cue GetCue(string name)
         {
-            return new Cue(name);
+            return new Cue();
         }
 
         public void Dispose()

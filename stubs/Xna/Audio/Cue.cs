@@ -5,7 +5,6 @@ namespace Microsoft.Xna.Framework.Audio
 {
     public enum AudioStopOptions
     {
-        AsAuthored = 0,
         Immediate = 1,
     }
 
@@ -15,14 +14,10 @@ namespace Microsoft.Xna.Framework.Audio
     /// </summary>
     public class Cue : IDisposable
     {
-        private string name;
-
-        internal Cue(string name)
+        internal Cue()
         {
-            this.name = name;
         }
 
-        public string Name { get { return this.name; } }
         public bool IsPlaying { get; private set; }
         public bool IsStopping { get { return false; } }
         public bool IsStopped { get; private set; }
@@ -82,8 +77,6 @@ namespace Microsoft.Xna.Framework.Audio
             this.Up = Vector3.UnitY;
         }
 
-        public Vector3 Position { get; set; }
-        public Vector3 Velocity { get; set; }
         public Vector3 Forward { get; set; }
         public Vector3 Up { get; set; }
     }

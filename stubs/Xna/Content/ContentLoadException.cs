@@ -8,17 +8,8 @@ namespace Microsoft.Xna.Framework.Content
     /// </summary>
     public class ContentLoadException : Exception
     {
-        public ContentLoadException()
-        {
-        }
-
         public ContentLoadException(string message)
             : base(message)
-        {
-        }
-
-        public ContentLoadException(string message, Exception innerException)
-            : base(message, innerException)
         {
         }
     }

@@ -17,7 +17,6 @@ namespace Microsoft.Xna.Framework.Content
     {
         private static Dictionary<Type, Type> readerTypes = new Dictionary<Type, Type>();
 
-        private IServiceProvider serviceProvider;
         private string rootDirectory = string.Empty;
         private Dictionary<string, object> loadedAssets = new Dictionary<string, object>();
         private List<IDisposable> disposableAssets = new List<IDisposable>();
@@ -33,24 +32,7 @@ namespace Microsoft.Xna.Framework.Content
                 throw new ArgumentNullException("serviceProvider");
             if (rootDirectory == null)
                 throw new ArgumentNullException("rootDirectory");
-            this.serviceProvider = serviceProvider;
             this.rootDirectory = rootDirectory;
-        }
-
-        public IServiceProvider ServiceProvider
-        {
-            get { return this.serviceProvider; }
-        }
-
-        public string RootDirectory
-        {
-            get { return this.rootDirectory; }
-            set
-            {
-                if (value == null)
-                    throw new ArgumentNullException("value");
-                this.rootDirectory = value;
-            }
         }
 
         /// <summary>
@@ -102,7 +84,7 @@ namespace Microsoft.Xna.Framework.Content
                 else if (readerType != null)
                 {
                     ContentTypeReader reader = (ContentTypeReader)Activator.CreateInstance(readerType, true);
-                    using (ContentReader input = new ContentReader(this, stream, assetName))
+                    using (ContentReader input = new ContentReader(stream))
                     {
                         asset = reader.ReadObject(input, null);
                     }

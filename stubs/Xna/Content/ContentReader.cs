@@ -8,24 +8,9 @@ namespace Microsoft.Xna.Framework.Content
     /// </summary>
     public sealed class ContentReader : BinaryReader
     {
-        private ContentManager contentManager;
-        private string assetName;
-
-        internal ContentReader(ContentManager contentManager, Stream input, string assetName)
+        internal ContentReader(Stream input)
             : base(input)
         {
-            this.contentManager = contentManager;
-            this.assetName = assetName;
-        }
-
-        public ContentManager ContentManager
-        {
-            get { return this.contentManager; }
-        }
-
-        public string AssetName
-        {
-            get { return this.assetName; }
         }
     }
 }

@@ -8,18 +8,6 @@ namespace Microsoft.Xna.Framework.Content
     /// </summary>
     public abstract class ContentTypeReader
     {
-        private Type targetType;
-
-        protected ContentTypeReader(Type targetType)
-        {
-            this.targetType = targetType;
-        }
-
-        public Type TargetType
-        {
-            get { return this.targetType; }
-        }
-
         internal abstract object ReadObject(ContentReader input, object existingInstance);
     }
 
@@ -28,11 +16,6 @@ namespace Microsoft.Xna.Framework.Content
     /// </summary>
     public abstract class ContentTypeReader<T> : ContentTypeReader
     {
-        protected ContentTypeReader()
-            : base(typeof(T))
-        {
-        }
-
         internal override object ReadObject(ContentReader input, object existingInstance)
         {
             return this.Read(input, (existingInstance == null) ? default(T) : (T)existingInstance);

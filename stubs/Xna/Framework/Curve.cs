@@ -44,12 +44,6 @@ namespace Microsoft.Xna.Framework
         public CurveKey()
         {
         }
-
-        public CurveKey(float position, float value)
-        {
-            this.Position = position;
-            this.Value = value;
-        }
     }
 
     /// <summary>

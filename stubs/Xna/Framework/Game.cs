@@ -85,14 +85,6 @@ namespace Microsoft.Xna.Framework
         }
 
         /// <summary>
-        /// The terminal window always has the focus.
-        /// </summary>
-        public bool IsActive
-        {
-            get { return true; }
-        }
-
-        /// <summary>
         /// Runs the loop; returns once Exit was called, after EndRun.
         /// </summary>
         public void Run()

@@ -14,10 +14,6 @@ namespace Microsoft.Xna.Framework
         private TimeSpan elapsedGameTime;
         private bool isRunningSlowly;
 
-        public GameTime()
-        {
-        }
-
         public GameTime(TimeSpan totalRealTime, TimeSpan elapsedRealTime, TimeSpan totalGameTime,
             TimeSpan elapsedGameTime, bool isRunningSlowly)
         {
@@ -26,11 +22,6 @@ namespace Microsoft.Xna.Framework
             this.totalGameTime = totalGameTime;
             this.elapsedGameTime = elapsedGameTime;
             this.isRunningSlowly = isRunningSlowly;
-        }
-
-        public GameTime(TimeSpan totalRealTime, TimeSpan elapsedRealTime, TimeSpan totalGameTime, TimeSpan elapsedGameTime)
-            : this(totalRealTime, elapsedRealTime, totalGameTime, elapsedGameTime, false)
-        {
         }
 
         public TimeSpan TotalRealTime

@@ -8,7 +8,6 @@ namespace Microsoft.Xna.Framework
     /// </summary>
     public static class MathHelper
     {
-        public const float Pi = (float)Math.PI;
         public const float TwoPi = (float)(Math.PI * 2.0);
 
         public static float ToRadians(float degrees)

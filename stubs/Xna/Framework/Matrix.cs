@@ -1,6 +1,5 @@
 // Stand-in of the XNA 3.1 API (Microsoft.Xna.Framework.Matrix).
 using System;
-using System.Globalization;
 
 namespace Microsoft.Xna.Framework
 {
@@ -304,15 +303,6 @@ namespace Microsoft.Xna.Framework
                 + this.M21.GetHashCode() + this.M22.GetHashCode() + this.M23.GetHashCode() + this.M24.GetHashCode()
                 + this.M31.GetHashCode() + this.M32.GetHashCode() + this.M33.GetHashCode() + this.M34.GetHashCode()
                 + this.M41.GetHashCode() + this.M42.GetHashCode() + this.M43.GetHashCode() + this.M44.GetHashCode();
-        }
-
-        public override string ToString()
-        {
-            CultureInfo culture = CultureInfo.CurrentCulture;
-            return string.Format(culture,
-                "{{ {{M11:{0} M12:{1} M13:{2} M14:{3}}} {{M21:{4} M22:{5} M23:{6} M24:{7}}} {{M31:{8} M32:{9} M33:{10} M34:{11}}} {{M41:{12} M42:{13} M43:{14} M44:{15}}} }}",
-                this.M11, this.M12, this.M13, this.M14, this.M21, this.M22, this.M23, this.M24,
-                this.M31, this.M32, this.M33, this.M34, this.M41, this.M42, this.M43, this.M44);
         }
     }
 }

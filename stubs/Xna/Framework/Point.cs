@@ -1,6 +1,5 @@
 // Stand-in of the XNA 3.1 API (Microsoft.Xna.Framework.Point).
 using System;
-using System.Globalization;
 
 namespace Microsoft.Xna.Framework
 {
@@ -44,12 +43,6 @@ namespace Microsoft.Xna.Framework
         public override int GetHashCode()
         {
             return this.X.GetHashCode() + this.Y.GetHashCode();
-        }
-
-        public override string ToString()
-        {
-            CultureInfo culture = CultureInfo.CurrentCulture;
-            return string.Format(culture, "{{X:{0} Y:{1}}}", this.X.ToString(culture), this.Y.ToString(culture));
         }
     }
 }

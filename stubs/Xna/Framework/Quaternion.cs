@@ -1,6 +1,5 @@
 // Stand-in of the XNA 3.1 API (Microsoft.Xna.Framework.Quaternion).
 using System;
-using System.Globalization;
 
 namespace Microsoft.Xna.Framework
 {
@@ -49,13 +48,6 @@ namespace Microsoft.Xna.Framework
         public override int GetHashCode()
         {
             return this.X.GetHashCode() + this.Y.GetHashCode() + this.Z.GetHashCode() + this.W.GetHashCode();
-        }
-
-        public override string ToString()
-        {
-            CultureInfo culture = CultureInfo.CurrentCulture;
-            return string.Format(culture, "{{X:{0} Y:{1} Z:{2} W:{3}}}",
-                this.X.ToString(culture), this.Y.ToString(culture), this.Z.ToString(culture), this.W.ToString(culture));
         }
     }
 }

@@ -1,6 +1,5 @@
 // Stand-in of the XNA 3.1 API (Microsoft.Xna.Framework.Rectangle).
 using System;
-using System.Globalization;
 
 namespace Microsoft.Xna.Framework
 {
@@ -57,14 +56,6 @@ namespace Microsoft.Xna.Framework
         public override int GetHashCode()
         {
             return this.X.GetHashCode() + this.Y.GetHashCode() + this.Width.GetHashCode() + this.Height.GetHashCode();
-        }
-
-        public override string ToString()
-        {
-            CultureInfo culture = CultureInfo.CurrentCulture;
-            return string.Format(culture, "{{X:{0} Y:{1} Width:{2} Height:{3}}}",
-                this.X.ToString(culture), this.Y.ToString(culture),
-                this.Width.ToString(culture), this.Height.ToString(culture));
         }
     }
 }

@@ -1,6 +1,5 @@
 // Stand-in of the XNA 3.1 API (Microsoft.Xna.Framework.Vector2).
 using System;
-using System.Globalization;
 
 namespace Microsoft.Xna.Framework
 {
@@ -22,19 +21,9 @@ namespace Microsoft.Xna.Framework
         public static Vector2 Zero { get { return new Vector2(0f, 0f); } }
         public static Vector2 One { get { return new Vector2(1f, 1f); } }
 
-        public static Vector2 operator -(Vector2 value)
-        {
-            return new Vector2(-value.X, -value.Y);
-        }
-
         public static Vector2 operator +(Vector2 value1, Vector2 value2)
         {
             return new Vector2(value1.X + value2.X, value1.Y + value2.Y);
-        }
-
-        public static Vector2 operator -(Vector2 value1, Vector2 value2)
-        {
-            return new Vector2(value1.X - value2.X, value1.Y - value2.Y);
         }
 
         public static Vector2 operator *(Vector2 value1, Vector2 value2)
@@ -42,20 +31,9 @@ namespace Microsoft.Xna.Framework
             return new Vector2(value1.X * value2.X, value1.Y * value2.Y);
         }
 
-        public static Vector2 operator *(Vector2 value, float scaleFactor)
-        {
-            return new Vector2(value.X * scaleFactor, value.Y * scaleFactor);
-        }
-
         public static Vector2 operator *(float scaleFactor, Vector2 value)
         {
             return new Vector2(value.X * scaleFactor, value.Y * scaleFactor);
-        }
-
-        public static Vector2 operator /(Vector2 value, float divider)
-        {
-            float factor = 1f / divider;
-            return new Vector2(value.X * factor, value.Y * factor);
         }
 
         public static bool operator ==(Vector2 value1, Vector2 value2)
@@ -81,12 +59,6 @@ namespace Microsoft.Xna.Framework
         public override int GetHashCode()
         {
             return this.X.GetHashCode() + this.Y.GetHashCode();
-        }
-
-        public override string ToString()
-        {
-            CultureInfo culture = CultureInfo.CurrentCulture;
-            return string.Format(culture, "{{X:{0} Y:{1}}}", this.X.ToString(culture), this.Y.ToString(culture));
         }
     }
 }

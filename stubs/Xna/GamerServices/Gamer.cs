@@ -1,5 +1,4 @@
 // Stand-in of the XNA 3.1 API (Gamer, SignedInGamer, GamerPrivileges, the gamer collections).
-using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 

@@ -1,6 +1,4 @@
-// Stand-in of the XNA 3.1 API (GamerServicesComponent, GamerServicesNotAvailableException).
-using System;
-
+// Stand-in of the XNA 3.1 API (GamerServicesComponent).
 namespace Microsoft.Xna.Framework.GamerServices
 {
     /// <summary>
@@ -10,22 +8,6 @@ namespace Microsoft.Xna.Framework.GamerServices
     {
         public GamerServicesComponent(Game game)
             : base(game)
-        {
-        }
-    }
-
-    /// <summary>
-    /// Thrown when gamer services cannot be started.
-    /// </summary>
-    [Serializable]
-    public class GamerServicesNotAvailableException : Exception
-    {
-        public GamerServicesNotAvailableException()
-        {
-        }
-
-        public GamerServicesNotAvailableException(string message)
-            : base(message)
         {
         }
     }

@@ -7,9 +7,6 @@ namespace Microsoft.Xna.Framework.GamerServices
 {
     public enum MessageBoxIcon
     {
-        None = 0,
-        Error = 1,
-        Warning = 2,
         Alert = 3,
     }
 
@@ -79,16 +76,6 @@ namespace Microsoft.Xna.Framework.GamerServices
         }
 
         public static IAsyncResult BeginShowStorageDeviceSelector(PlayerIndex player, AsyncCallback callback, object state)
-        {
-            return BeginShowStorageDeviceSelector(callback, state);
-        }
-
-        public static IAsyncResult BeginShowStorageDeviceSelector(int sizeInBytes, int directoryCount, AsyncCallback callback, object state)
-        {
-            return BeginShowStorageDeviceSelector(callback, state);
-        }
-
-        public static IAsyncResult BeginShowStorageDeviceSelector(PlayerIndex player, int sizeInBytes, int directoryCount, AsyncCallback callback, object state)
         {
             return BeginShowStorageDeviceSelector(callback, state);
         }

@@ -11,28 +11,13 @@ namespace Microsoft.Xna.Framework.Graphics
     {
         private uint packedValue;
 
-        public Color(byte r, byte g, byte b)
-            : this(r, g, b, (byte)255)
-        {
-        }
-
         public Color(byte r, byte g, byte b, byte a)
         {
             this.packedValue = ((uint)a << 24) | ((uint)r << 16) | ((uint)g << 8) | b;
         }
 
-        public Color(float r, float g, float b)
-            : this(r, g, b, 1f)
-        {
-        }
-
         public Color(float r, float g, float b, float a)
             : this(ToByte(r), ToByte(g), ToByte(b), ToByte(a))
-        {
-        }
-
-        public Color(Vector3 vector)
-            : this(vector.X, vector.Y, vector.Z, 1f)
         {
         }
 

@@ -12,17 +12,6 @@ namespace Microsoft.Xna.Framework.Graphics
     {
         private object value;
 
-        internal EffectParameter(string name, string semantic, EffectParameterClass parameterClass, EffectParameterType parameterType, int columnCount)
-        {
-            this.Name = name;
-            this.Semantic = semantic;
-            this.ParameterClass = parameterClass;
-            this.ParameterType = parameterType;
-            this.ColumnCount = columnCount;
-            this.Annotations = new EffectAnnotationCollection(new EffectAnnotation[0]);
-            this.Elements = new EffectParameterCollection(new EffectParameter[0]);
-        }
-
         public string Name { get; private set; }
         public string Semantic { get; private set; }
         public EffectParameterClass ParameterClass { get; private set; }
@@ -76,12 +65,6 @@ namespace Microsoft.Xna.Framework.Graphics
     {
         private object value;
 
-        internal EffectAnnotation(string name, object value)
-        {
-            this.Name = name;
-            this.value = value;
-        }
-
         public string Name { get; private set; }
 
         public string GetValueString()
@@ -106,8 +89,6 @@ namespace Microsoft.Xna.Framework.Graphics
 
         public int Count { get { return this.items.Count; } }
 
-        public EffectParameter this[int index] { get { return this.items[index]; } }
-
         /// <summary>
         /// The parameter of that name, or null when the effect has none.
         /// </summary>
@@ -129,8 +110,6 @@ namespace Microsoft.Xna.Framework.Graphics
         {
             this.items = new List<EffectAnnotation>(items);
         }
-
-        public int Count { get { return this.items.Count; } }
 
         /// <summary>
         /// The annotation of that name, or null when there is none.

@@ -1,5 +1,4 @@
 // Stand-in of the XNA 3.1 API (EffectTechnique, EffectPass and their collections).
-using System;
 using System.Collections;
 using System.Collections.Generic;
 

@@ -16,7 +16,6 @@ namespace Microsoft.Xna.Framework.Graphics
 
     public enum DepthFormat
     {
-        Unknown = -1,
         Depth24Stencil8 = 48,
     }
 
@@ -44,13 +43,6 @@ namespace Microsoft.Xna.Framework.Graphics
         SixteenSamples = 16,
     }
 
-    public enum PresentInterval
-    {
-        Default = 0,
-        One = 1,
-        Immediate = -2147483648,
-    }
-
     [Flags]
     public enum ClearOptions
     {
@@ -61,7 +53,6 @@ namespace Microsoft.Xna.Framework.Graphics
     [Flags]
     public enum BufferUsage
     {
-        None = 0,
         WriteOnly = 8,
         Points = 64,
     }
@@ -69,7 +60,6 @@ namespace Microsoft.Xna.Framework.Graphics
     [Flags]
     public enum SetDataOptions
     {
-        None = 0,
         NoOverwrite = 4096,
     }
 
@@ -83,7 +73,6 @@ namespace Microsoft.Xna.Framework.Graphics
     public enum TextureAddressMode
     {
         Wrap = 1,
-        Clamp = 3,
     }
 
     public enum Blend
@@ -129,18 +118,15 @@ namespace Microsoft.Xna.Framework.Graphics
         Vector = 1,
         Matrix = 2,
         Object = 3,
-        Struct = 4,
     }
 
     public enum EffectParameterType
     {
-        Void = 0,
         Bool = 1,
         Int32 = 2,
         Single = 3,
         String = 4,
         Texture = 5,
-        Texture1D = 6,
         Texture2D = 7,
         Texture3D = 8,
         TextureCube = 9,
@@ -163,10 +149,7 @@ namespace Microsoft.Xna.Framework.Graphics
     public enum VertexElementUsage
     {
         Position = 0,
-        BlendWeight = 1,
-        BlendIndices = 2,
         Normal = 3,
-        PointSize = 4,
         TextureCoordinate = 5,
         Tangent = 6,
         Binormal = 7,

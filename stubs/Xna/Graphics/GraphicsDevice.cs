@@ -15,7 +15,6 @@ namespace Microsoft.Xna.Framework.Graphics
         private RenderState renderState = new RenderState();
         private SamplerStateCollection samplerStates = new SamplerStateCollection();
         private VertexStreamCollection vertices = new VertexStreamCollection();
-        private bool isDisposed;
 
         public GraphicsDevice(GraphicsAdapter adapter, DeviceType deviceType, IntPtr renderWindowHandle, PresentationParameters presentationParameters)
         {
@@ -53,8 +52,6 @@ namespace Microsoft.Xna.Framework.Graphics
         /// </summary>
         public DepthStencilBuffer DepthStencilBuffer { get; set; }
 
-        public bool IsDisposed { get { return this.isDisposed; } }
-
         /// <summary>
         /// Binds a render target to a slot; null gives the slot back to the back buffer. The
         /// viewport follows what slot 0 draws into.
@@ -66,7 +63,7 @@ namespace Microsoft.Xna.Framework.Graphics
                 if (renderTarget == null)
                     this.ResetViewport();
                 else
-                    this.viewport = new Viewport(0, 0, renderTarget.Width, renderTarget.Height);
+                    this.viewport = new Viewport(renderTarget.Width, renderTarget.Height);
             }
         }
 
@@ -112,12 +109,11 @@ namespace Microsoft.Xna.Framework.Graphics
 
         private void ResetViewport()
         {
-            this.viewport = new Viewport(0, 0, this.presentationParameters.BackBufferWidth, this.presentationParameters.BackBufferHeight);
+            this.viewport = new Viewport(this.presentationParameters.BackBufferWidth, this.presentationParameters.BackBufferHeight);
         }
 
         public void Dispose()
         {
-            this.isDisposed = true;
         }
     }
 }

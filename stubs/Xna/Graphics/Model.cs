@@ -19,7 +19,6 @@ namespace Microsoft.Xna.Framework.Graphics
 
         public ModelMeshCollection Meshes { get; private set; }
         public ModelBoneCollection Bones { get; private set; }
-        public ModelBone Root { get { return this.Bones.Count > 0 ? this.Bones[0] : null; } }
         public object Tag { get; set; }
 
         /// <summary>
@@ -42,11 +41,6 @@ namespace Microsoft.Xna.Framework.Graphics
 
     public sealed class ModelBone
     {
-        internal ModelBone()
-        {
-        }
-
-        public string Name { get; internal set; }
         public int Index { get; internal set; }
         public ModelBone Parent { get; internal set; }
         public Matrix Transform { get; set; }
@@ -54,10 +48,6 @@ namespace Microsoft.Xna.Framework.Graphics
 
     public sealed class ModelMesh
     {
-        internal ModelMesh()
-        {
-        }
-
         public string Name { get; internal set; }
         public ModelBone ParentBone { get; internal set; }
         public ModelMeshPartCollection MeshParts { get; internal set; }
@@ -72,11 +62,6 @@ namespace Microsoft.Xna.Framework.Graphics
 
     public sealed class ModelMeshPart
     {
-        internal ModelMeshPart()
-        {
-        }
-
-        public Effect Effect { get; set; }
         public VertexDeclaration VertexDeclaration { get; internal set; }
         public int StreamOffset { get; internal set; }
         public int BaseVertex { get; internal set; }

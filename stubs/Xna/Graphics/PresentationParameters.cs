@@ -17,6 +17,5 @@ namespace Microsoft.Xna.Framework.Graphics
         public bool IsFullScreen { get; set; }
         public MultiSampleType MultiSampleType { get; set; }
         public int MultiSampleQuality { get; set; }
-        public PresentInterval PresentationInterval { get; set; }
     }
 }

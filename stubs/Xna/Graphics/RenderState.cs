@@ -1,5 +1,4 @@
 // Stand-in of the XNA 3.1 API (RenderState, SamplerState(Collection), VertexStream(Collection)).
-using System;
 using System.Collections.Generic;
 
 namespace Microsoft.Xna.Framework.Graphics

@@ -8,15 +8,11 @@ namespace Microsoft.Xna.Framework.Graphics
     /// </summary>
     public abstract class GraphicsResource : IDisposable
     {
-        private GraphicsDevice graphicsDevice;
         private bool isDisposed;
 
         internal GraphicsResource(GraphicsDevice graphicsDevice)
         {
-            this.graphicsDevice = graphicsDevice;
         }
-
-        public GraphicsDevice GraphicsDevice { get { return this.graphicsDevice; } }
 
         public bool IsDisposed { get { return this.isDisposed; } }
 
@@ -68,16 +64,10 @@ namespace Microsoft.Xna.Framework.Graphics
 
     public class Texture3D : Texture
     {
-        internal Texture3D()
-        {
-        }
     }
 
     public class TextureCube : Texture
     {
-        internal TextureCube()
-        {
-        }
     }
 
     /// <summary>

@@ -9,21 +9,15 @@ namespace Microsoft.Xna.Framework.Graphics
     [Serializable]
     public struct Viewport
     {
-        private int x;
-        private int y;
         private int width;
         private int height;
 
-        internal Viewport(int x, int y, int width, int height)
+        internal Viewport(int width, int height)
         {
-            this.x = x;
-            this.y = y;
             this.width = width;
             this.height = height;
         }
 
-        public int X { get { return this.x; } set { this.x = value; } }
-        public int Y { get { return this.y; } set { this.y = value; } }
         public int Width { get { return this.width; } set { this.width = value; } }
         public int Height { get { return this.height; } set { this.height = value; } }
     }

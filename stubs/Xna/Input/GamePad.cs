@@ -1,45 +1,10 @@
 // Stand-in of the XNA 3.1 API (Microsoft.Xna.Framework.Input gamepad types): no gamepad is connected.
-using System;
-
 namespace Microsoft.Xna.Framework.Input
 {
     public enum ButtonState
     {
         Released = 0,
         Pressed = 1
-    }
-
-    /// <summary>
-    /// Gamepad buttons as flags, numbered as XNA.
-    /// </summary>
-    [Flags]
-    public enum Buttons
-    {
-        DPadUp = 1,
-        DPadDown = 2,
-        DPadLeft = 4,
-        DPadRight = 8,
-        Start = 16,
-        Back = 32,
-        LeftStick = 64,
-        RightStick = 128,
-        LeftShoulder = 256,
-        RightShoulder = 512,
-        BigButton = 2048,
-        A = 4096,
-        B = 8192,
-        X = 16384,
-        Y = 32768,
-        LeftThumbstickLeft = 2097152,
-        RightTrigger = 4194304,
-        LeftTrigger = 8388608,
-        RightThumbstickUp = 16777216,
-        RightThumbstickDown = 33554432,
-        RightThumbstickRight = 67108864,
-        RightThumbstickLeft = 134217728,
-        LeftThumbstickUp = 268435456,
-        LeftThumbstickDown = 536870912,
-        LeftThumbstickRight = 1073741824
     }
 
     /// <summary>
@@ -53,7 +18,6 @@ namespace Microsoft.Xna.Framework.Input
         public ButtonState Y { get { return ButtonState.Released; } }
         public ButtonState Back { get { return ButtonState.Released; } }
         public ButtonState Start { get { return ButtonState.Released; } }
-        public ButtonState BigButton { get { return ButtonState.Released; } }
         public ButtonState LeftShoulder { get { return ButtonState.Released; } }
         public ButtonState RightShoulder { get { return ButtonState.Released; } }
         public ButtonState LeftStick { get { return ButtonState.Released; } }
@@ -94,21 +58,10 @@ namespace Microsoft.Xna.Framework.Input
     /// </summary>
     public struct GamePadState
     {
-        public bool IsConnected { get { return false; } }
         public GamePadButtons Buttons { get { return new GamePadButtons(); } }
         public GamePadDPad DPad { get { return new GamePadDPad(); } }
         public GamePadThumbSticks ThumbSticks { get { return new GamePadThumbSticks(); } }
         public GamePadTriggers Triggers { get { return new GamePadTriggers(); } }
-
-        public bool IsButtonDown(Buttons button)
-        {
-            return false;
-        }
-
-        public bool IsButtonUp(Buttons button)
-        {
-            return true;
-        }
     }
 
     /// <summary>
@@ -119,14 +72,6 @@ namespace Microsoft.Xna.Framework.Input
         public static GamePadState GetState(PlayerIndex playerIndex)
         {
             return new GamePadState();
-        }
-
-        /// <summary>
-        /// Returns false: there is no pad to vibrate.
-        /// </summary>
-        public static bool SetVibration(PlayerIndex playerIndex, float leftMotor, float rightMotor)
-        {
-            return false;
         }
     }
 }

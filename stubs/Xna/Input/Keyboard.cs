@@ -27,11 +27,6 @@ namespace Microsoft.Xna.Framework.Input
         {
             return !this.IsKeyDown(key);
         }
-
-        public Keys[] GetPressedKeys()
-        {
-            return (this.pressedKeys != null) ? (Keys[])this.pressedKeys.Clone() : new Keys[0];
-        }
     }
 
     /// <summary>
@@ -63,11 +58,6 @@ namespace Microsoft.Xna.Framework.Input
                 Attach();
                 return new KeyboardState(current);
             }
-        }
-
-        public static KeyboardState GetState(PlayerIndex playerIndex)
-        {
-            return GetState();
         }
 
         /// <summary>

@@ -9,7 +9,6 @@ namespace Microsoft.Xna.Framework.Input
     {
         public int X { get { return 0; } }
         public int Y { get { return 0; } }
-        public int ScrollWheelValue { get { return 0; } }
         public ButtonState LeftButton { get { return ButtonState.Released; } }
         public ButtonState MiddleButton { get { return ButtonState.Released; } }
         public ButtonState RightButton { get { return ButtonState.Released; } }

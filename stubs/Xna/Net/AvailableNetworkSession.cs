@@ -10,9 +10,6 @@ namespace Microsoft.Xna.Framework.Net
     /// </summary>
     public sealed class AvailableNetworkSession
     {
-        private AvailableNetworkSession()
-        {
-        }
     }
 
     public sealed class AvailableNetworkSessionCollection : ReadOnlyCollection<AvailableNetworkSession>, IDisposable
@@ -34,8 +31,6 @@ namespace Microsoft.Xna.Framework.Net
     {
         private int?[] values = new int?[8];
 
-        public int Count { get { return this.values.Length; } }
-
         public int? this[int index]
         {
             get { return this.values[index]; }
@@ -53,43 +48,21 @@ namespace Microsoft.Xna.Framework.Net
 
     public class GamerJoinedEventArgs : EventArgs
     {
-        public GamerJoinedEventArgs(NetworkGamer gamer)
-        {
-            this.Gamer = gamer;
-        }
-
         public NetworkGamer Gamer { get; private set; }
     }
 
     public class GamerLeftEventArgs : EventArgs
     {
-        public GamerLeftEventArgs(NetworkGamer gamer)
-        {
-            this.Gamer = gamer;
-        }
-
         public NetworkGamer Gamer { get; private set; }
     }
 
     public class HostChangedEventArgs : EventArgs
     {
-        public HostChangedEventArgs(NetworkGamer oldHost, NetworkGamer newHost)
-        {
-            this.OldHost = oldHost;
-            this.NewHost = newHost;
-        }
-
-        public NetworkGamer OldHost { get; private set; }
         public NetworkGamer NewHost { get; private set; }
     }
 
     public class NetworkSessionEndedEventArgs : EventArgs
     {
-        public NetworkSessionEndedEventArgs(NetworkSessionEndReason endReason)
-        {
-            this.EndReason = endReason;
-        }
-
         public NetworkSessionEndReason EndReason { get; private set; }
     }
 }

@@ -7,17 +7,13 @@ namespace Microsoft.Xna.Framework.Net
 {
     public enum NetworkSessionType
     {
-        Local = 0,
         SystemLink = 1,
-        PlayerMatch = 2,
-        Ranked = 3,
     }
 
     public enum NetworkSessionState
     {
         Lobby = 0,
         Playing = 1,
-        Ended = 2,
     }
 
     public enum NetworkSessionEndReason
@@ -36,10 +32,6 @@ namespace Microsoft.Xna.Framework.Net
     {
         private GamerCollection<LocalNetworkGamer> localGamers = new GamerCollection<LocalNetworkGamer>(new List<LocalNetworkGamer>());
         private GamerCollection<NetworkGamer> remoteGamers = new GamerCollection<NetworkGamer>(new List<NetworkGamer>());
-
-        private NetworkSession()
-        {
-        }
 
         public event EventHandler<GameStartedEventArgs> GameStarted;
         public event EventHandler<GameEndedEventArgs> GameEnded;

@@ -27,14 +27,6 @@ namespace Microsoft.Xna.Framework.Storage
         public bool IsConnected { get { return true; } }
 
         /// <summary>
-        /// The bytes free on the disk holding the containers.
-        /// </summary>
-        public long FreeSpace
-        {
-            get { return new DriveInfo(Path.GetPathRoot(this.rootPath)).AvailableFreeSpace; }
-        }
-
-        /// <summary>
         /// Opens the container of that title, creating its folder if it does not exist yet.
         /// </summary>
         public StorageContainer OpenContainer(string titleName)

@@ -57,41 +57,6 @@ namespace Tomahawk.Runtime.Logic.UI
         }
 
         /// <summary>
-        /// Adds a control at run time. Before this control is initialized the control is only
-        /// listed, and registered with the others; afterwards it is registered, indexed in the
-        /// scene and initialized at once.
-        /// </summary>
-        public void AddControl(XUIControl control)
-        {
-            if (this.ChildControls == null)
-            {
-                this.ChildControls = new SerializableList<XUIControl>();
-            }
-
-            this.ChildControls.Add(control);
-
-            if (this.Initialized)
-            {
-                control.parentUIScene = this.childrenScene;
-                XWorld.Instance.registerObject(this, "", control);
-                OnControlAddded(control);
-                control.Initialize();
-            }
-        }
-
-        /// <summary>
-        /// Takes a child control out of this control and destroys it.
-        /// </summary>
-        public void RemoveControl(XUIControl control)
-        {
-            if (this.ChildControls != null && this.ChildControls.Remove(control))
-            {
-                OnControlRemoved(control);
-                control.Destroy();
-            }
-        }
-
-        /// <summary>
         /// Passes the new control on to the scene, which indexes it by name.
         /// </summary>
         protected virtual void OnControlAddded(XUIControl control)

@@ -98,14 +98,6 @@ namespace Tomahawk.Runtime.Rendering.Materials
         #region Properties
 
         /// <summary>
-        /// This effect's own copy of the loaded effect.
-        /// </summary>
-        public Effect Effect
-        {
-            get { return this.effect; }
-        }
-
-        /// <summary>
         /// The parameters by name, ignoring case; a missing name gives null.
         /// </summary>
         public SASParameterCollection Parameters

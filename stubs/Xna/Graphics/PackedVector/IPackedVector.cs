@@ -6,6 +6,5 @@ namespace Microsoft.Xna.Framework.Graphics.PackedVector
     /// </summary>
     public interface IPackedVector
     {
-        Vector4 ToVector4();
     }
 }

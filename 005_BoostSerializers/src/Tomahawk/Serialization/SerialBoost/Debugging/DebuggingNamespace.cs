@@ -1,9 +1,4 @@
 namespace Tomahawk.Serialization.SerialBoost.Debugging
 {
-    /// <summary>
-    /// Holds the namespace that serializer files import; no debugging helper of it is in use.
-    /// </summary>
-    internal static class DebuggingNamespace
-    {
-    }
+    // Declares the namespace that serializer files import; no debugging helper of it is in use.
 }

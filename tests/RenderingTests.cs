@@ -1,0 +1,335 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Graphics;
+using RotoGame.Logic.PuzzleGame;
+using Tomahawk.Runtime;
+using Tomahawk.Runtime.Logic;
+using Tomahawk.Runtime.Rendering;
+using Tomahawk.Runtime.Rendering.Interfaces;
+using Tomahawk.Runtime.Rendering.LightningBolts;
+using Tomahawk.Runtime.Rendering.Materials;
+using Tomahawk.Runtime.Scene;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The scene graph, game states, materials and render passes, lightning bolts, audio and
+    /// post-processing of the started engine.
+    /// </summary>
+    [Collection("Engine")]
+    public class RenderingTests
+    {
+        private const string Folder = "Tomahawk.Content\\Tests\\Render\\";
+
+        public RenderingTests(StartedEngine engine)
+        {
+            Engine.Instance.CameraManager.SetActiveCamera("default");
+        }
+
+        /// <summary>
+        /// Writes a content file beside the program, where the code looks for its assets.
+        /// </summary>
+        private static void WriteContent(string asset, string text)
+        {
+            string path = Path.Combine(AppContext.BaseDirectory, asset.Replace('\\', '/'));
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, text);
+        }
+
+        /// <summary>
+        /// An actor made from an archetype holding one component.
+        /// </summary>
+        private static RotorGameBoard CreateActor(string name, string component)
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+            File.WriteAllText(file, "<RotorGameBoard xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\">" + component + "</RotorGameBoard>");
+            return (RotorGameBoard)XWorld.Instance.CreateObject(typeof(RotorGameBoard), name, file);
+        }
+
+        private static readonly GameTime Time = new GameTime(TimeSpan.Zero, TimeSpan.FromSeconds(0.1), TimeSpan.FromSeconds(1), TimeSpan.FromSeconds(0.1), false);
+
+        /// <summary>
+        /// Runs the engine's own Update or Draw for one frame.
+        /// </summary>
+        private static void Call(string method)
+        {
+            typeof(Engine).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(GameTime) }, null)
+                .Invoke(Engine.Instance, new object[] { Time });
+        }
+
+        private static void Frame()
+        {
+            Call("Update");
+        }
+
+        private static void AssertNear(Vector3 expected, Vector3 actual)
+        {
+            Assert.True((expected - actual).Length() < 1e-4f, "expected " + expected + ", got " + actual);
+        }
+
+        /// <summary>
+        /// A compiled SAS shader has techniques; the stand-in's blank effect has none, so this one
+        /// draws with the built-in effect's single technique.
+        /// </summary>
+        public class OneTechniqueEffect : SASEffect
+        {
+            public override bool Initialize(string effectFile, ContentManager contentManager)
+            {
+                base.Initialize(effectFile, contentManager);
+                this.effect = new BasicEffect(Engine.Instance.GraphicsDevice, null);
+                SASTechnique technique = new SASTechnique();
+                technique.Initialize(this, this.effect.Techniques[0]);
+                this.groupTechniques[(int)RenderGroup.Color] = technique;
+                return true;
+            }
+        }
+
+        [Fact]
+        public void SceneNodesDeriveWorldMatricesThroughParentsAndBillboardsFaceTheCamera()
+        {
+            SceneManager scene = Engine.Instance.SceneManager;
+            SceneNode parent = scene.RootNode.CreateChildSceneNode("J4Parent");
+            SceneNode child = parent.CreateChildSceneNode("J4Child");
+            parent.Position = new Vector3(10, 0, 0);
+            parent.Rotation = new Quaternion(0, (float)Math.Sqrt(0.5), 0, (float)Math.Sqrt(0.5));
+            child.Position = new Vector3(1, 0, 0);
+            child.Scale = new Vector3(2, 2, 2);
+            scene.Update();
+
+            Assert.Same(child, scene.GetNodeByName("J4Child"));
+            AssertNear(new Vector3(10, 0, -1), child.WorldMatrix.Translation);
+            AssertNear(new Vector3(10, 0, -3), Vector3.Transform(new Vector3(1, 0, 0), child.WorldMatrix));
+
+            // Only the parent moves: the clean child still follows it.
+            parent.Position = new Vector3(0, 5, 0);
+            scene.Update();
+            AssertNear(new Vector3(0, 5, -1), child.WorldMatrix.Translation);
+
+            Camera camera = scene.CreateCamera(Engine.Instance.GraphicsDevice.Viewport, "J4Camera");
+            camera.LookAt(new Vector3(0, 0, 10), Vector3.Zero, Vector3.UnitY);
+            Engine.Instance.CameraManager.SetActiveCamera("J4Camera");
+            SceneNode board = scene.RootNode.CreateChildSceneNode("J4Billboard");
+            board.Position = new Vector3(10, 0, 0);
+            board.Rotation = new Quaternion(0.6f, 0, 0, 0.8f);
+            board.IsBillBoard = true;
+            scene.Update();
+
+            // The quad's normal lies along the line to the camera, its up stays the camera's.
+            Matrix world = board.WorldMatrix;
+            Vector3 normal = new Vector3(world.M31, world.M32, world.M33);
+            Vector3 toCamera = new Vector3(0, 0, 10) - world.Translation;
+            float dot;
+            Vector3.Dot(ref normal, ref toCamera, out dot);
+            AssertNear(new Vector3(10, 0, 0), world.Translation);
+            Assert.True(Math.Abs(dot) > 0.9999f * normal.Length() * toCamera.Length());
+            AssertNear(Vector3.UnitY, board.WorldMatrix.Up);
+            Engine.Instance.CameraManager.SetActiveCamera("default");
+        }
+
+        private class TestState : GameState
+        {
+            public readonly List<string> Calls = new List<string>();
+            protected override void OnLoad() { this.Calls.Add("Load"); }
+            protected override void OnUnload() { this.Calls.Add("Unload"); }
+            protected override void OnInitialize() { this.Calls.Add("Initialize"); }
+            protected override void OnDestroy() { this.Calls.Add("Destroy"); }
+        }
+
+        [Fact]
+        public void LoadingAnotherGameStateUnloadsTheCurrentOne()
+        {
+            var first = new TestState();
+            first.Load();
+            RotorGameBoard doomed = CreateActor("J5Doomed", "");
+            doomed.Destroy();
+            GameState unloaded = null;
+            Engine.GameStateDelegate hook = delegate(GameState state) { unloaded = state; };
+            Engine.Instance.OnBeforeGamestateUnload += hook;
+
+            var second = new TestState();
+            try
+            {
+                second.Load();
+            }
+            finally
+            {
+                Engine.Instance.OnBeforeGamestateUnload -= hook;
+            }
+
+            Assert.Same(first, unloaded);
+            Assert.Equal(new[] { "Initialize", "Load", "Destroy", "Unload" }, first.Calls);
+            Assert.Equal(new[] { "Initialize", "Load" }, second.Calls);
+            Assert.Null(first.ContentManager);
+            Assert.Same(second, Engine.Instance.CurrentGameState);
+            Assert.Null(XWorld.Instance.GetObject("J5Doomed"));
+        }
+
+        [Fact]
+        public void MaterialsLoadFromCollectionsAndRenderThroughTheSceneShader()
+        {
+            WriteContent(Folder + "Materials.xnb",
+                "<SASEffectCollection Name=\"Materials\"><Collection Name=\"Lit\"><Effect>Shaders\\Lit</Effect>" +
+                "<Parameter Name=\"Gloss\" Type=\"Float\"><Float>0.5</Float></Parameter></Collection></SASEffectCollection>");
+            WriteContent(Folder + "Shaders\\Lit.xnb", "");
+            ContentManager content = Engine.Instance.CurrentGameState.ContentManager;
+            MaterialManager materials = Engine.Instance.MaterialManager;
+            string name = Folder + "Materials@lit";
+
+            SASMaterial shader = materials.Load<OneTechniqueEffect>(name, content);
+            SASMaterial other = materials.Load<SASEffect>(name, content);
+
+            Assert.IsType<OneTechniqueEffect>(shader.Effect);
+            Assert.NotSame(shader, other);
+            Assert.Same(shader.Effect, other.Effect);
+            Assert.Null(materials.Load<SASEffect>(Folder + "Materials@Missing", content));
+            Assert.Null(materials.Load<SASEffect>(Folder + "Materials", content));
+
+            // Two planes drawn with the collection's material, one of them hidden.
+            string plane = "<Components xsi:type=\"XMaterialPlaneComponent\"><MaterialDefinition material=\"" + name + "\" /></Components>";
+            XMaterialPlaneComponent shown = CreateActor("J14Shown", plane).GetComponent<XMaterialPlaneComponent>();
+            XMaterialPlaneComponent hidden = CreateActor("J14Hidden", plane).GetComponent<XMaterialPlaneComponent>();
+            hidden.SetVisible(false, true);
+            Frame();
+            var prepared = new List<object>();
+            RenderMaterialDelegate record = delegate(IRenderable source, SASMaterial material) { prepared.Add(source); prepared.Add(material); };
+            shown.QuadModel.OnPrepareMaterial += record;
+            hidden.QuadModel.OnPrepareMaterial += record;
+
+            RenderManager render = Engine.Instance.RenderManager;
+            SASMaterial sceneShader = render.SceneShader;
+            render.SceneShader = shader;
+            try
+            {
+                Call("Draw");
+                Assert.Equal(2, prepared.Count);
+                Assert.Same(shown.QuadModel, prepared[0]);
+                Assert.NotSame(other, prepared[1]);
+                Assert.Same(shader.Effect, ((SASMaterial)prepared[1]).Effect);
+
+                // An override material replaces every object's material.
+                prepared.Clear();
+                render.ObjectShaderOverride = other;
+                Call("Draw");
+                Assert.Equal(new object[] { shown.QuadModel, other }, prepared);
+            }
+            finally
+            {
+                render.ObjectShaderOverride = null;
+                render.SceneShader = sceneShader;
+                shown.SetVisible(false, true);
+                shown.Owner.Destroy();
+                hidden.Owner.Destroy();
+            }
+        }
+
+        [Fact]
+        public void LightningBoltSplitsAndForksIntoCameraFacingQuads()
+        {
+            WriteContent("Tomahawk.Content\\Materials\\HLSL\\LightningBolt.xnb", "");
+            string descriptor = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+            File.WriteAllText(descriptor, "<LightningDescriptor><Topology>JitterAndFork</Topology>" +
+                "<JitterDeviation>0</JitterDeviation><Width>1</Width></LightningDescriptor>");
+            XLightningBoltComponent bolts = CreateActor("J17Bolt",
+                "<Components xsi:type=\"XLightningBoltComponent\"><Emitters><Settings>" + descriptor + "</Settings>" +
+                "<Enabled>true</Enabled><StartPoint><X>0</X><Y>0</Y><Z>0</Z></StartPoint>" +
+                "<EndPoint><X>4</X><Y>0</Y><Z>0</Z></EndPoint></Emitters></Components>").GetComponent<XLightningBoltComponent>();
+            try
+            {
+                Frame();
+                Frame();
+
+                LightningBolt bolt = bolts.emitters[0].LightningBolt;
+                var vertices = (Array)typeof(LightningBolt).GetField("vertices", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(bolt);
+                FieldInfo position = vertices.GetType().GetElementType().GetField("Position");
+                // The default camera looks down -Z, so the quads spread along Y: the two halves
+                // of the bolt 1 wide, the fork from the joint to the end half as wide.
+                Vector3[] expected =
+                {
+                    new Vector3(0, -0.5f, 0), new Vector3(0, 0.5f, 0), new Vector3(2, -0.5f, 0), new Vector3(2, 0.5f, 0),
+                    new Vector3(2, -0.5f, 0), new Vector3(2, 0.5f, 0), new Vector3(4, -0.5f, 0), new Vector3(4, 0.5f, 0),
+                    new Vector3(2, -0.25f, 0), new Vector3(2, 0.25f, 0), new Vector3(4, -0.25f, 0), new Vector3(4, 0.25f, 0),
+                };
+                Assert.Equal(expected.Length, vertices.Length);
+                for (int i = 0; i < expected.Length; i++)
+                    AssertNear(expected[i], (Vector3)position.GetValue(vertices.GetValue(i)));
+            }
+            finally
+            {
+                bolts.Owner.Destroy();
+            }
+        }
+
+        [Fact]
+        public void AudioEmitterPlaysCuesOfItsBank()
+        {
+            WriteContent(Folder + "Audio\\Waves.xwb", "");
+            WriteContent(Folder + "Audio\\Sounds.xsb", "");
+            WriteContent(Folder + "Audio\\Bank.xnb", "<AudioBank Name=\"sfx\"><WaveBank>" + Folder + "Audio\\Waves.xwb</WaveBank>" +
+                "<SoundBank Name=\"fx\">" + Folder + "Audio\\Sounds.xsb</SoundBank></AudioBank>");
+            XAudioEmitterComponent audio = CreateActor("J13Audio", "<Components xsi:type=\"XAudioEmitterComponent\"><AudioBank>" +
+                Folder + "Audio\\Bank</AudioBank><Audio3D>true</Audio3D></Components>").GetComponent<XAudioEmitterComponent>();
+            try
+            {
+                Assert.Equal("Audio component not initialized", Assert.Throws<Exception>(() => audio.Play("fx@boom")).Message);
+                Frame();
+                Frame();
+
+                Cue cue = audio.Play("fx@boom");
+
+                Assert.True(cue.IsPlaying);
+                Assert.Equal("Invalid index", Assert.Throws<Exception>(() => audio.Play("boom")).Message);
+                Assert.Equal("Sound cue not found", Assert.Throws<Exception>(() => audio.Play("music@boom")).Message);
+
+                // A finished cue is disposed on the next update.
+                cue.Stop(AudioStopOptions.Immediate);
+                Frame();
+                Assert.True(cue.IsDisposed);
+            }
+            finally
+            {
+                audio.Owner.Destroy();
+            }
+        }
+
+        private class RecordingProcessor : PostProcessor
+        {
+            public RecordingProcessor() : base(Folder + "Post") { }
+
+            public override void LoadGraphicsContent(GraphicsDevice device, ContentManager loader)
+            {
+                base.LoadGraphicsContent(device, loader);
+                // A compiled post-processing shader has a technique; the blank stand-in has none.
+                this.shaderEffect = new BasicEffect(device, null);
+            }
+        }
+
+        [Fact]
+        public void PostProcessorsApplyFromTheLastOfTheChain()
+        {
+            WriteContent(Folder + "Post.xnb", "");
+            GraphicsDevice device = Engine.Instance.GraphicsDevice;
+            ContentManager content = Engine.Instance.CurrentGameState.ContentManager;
+            var first = new RecordingProcessor();
+            var second = new RecordingProcessor();
+            first.LoadGraphicsContent(device, content);
+            second.LoadGraphicsContent(device, content);
+            var applied = new List<Effect>();
+            first.OnEffectBegin += applied.Add;
+            second.OnEffectBegin += applied.Add;
+            var manager = new PostProcessorManager();
+            manager.SetPostProcessor(first);
+            manager.SetPostProcessor(first, second);
+
+            manager.PreRender(device);
+            manager.PostRender(device);
+
+            Assert.Equal(new[] { second.Effect, first.Effect }, applied);
+        }
+    }
+}

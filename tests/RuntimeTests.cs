@@ -1,0 +1,287 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.GamerServices;
+using RotoGame.Storage;
+using Tomahawk.Runtime;
+using Tomahawk.Runtime.CrashDump;
+using Tomahawk.Runtime.Input;
+using Tomahawk.Runtime.LoadingScreens;
+using Tomahawk.Runtime.Localization;
+using Tomahawk.Runtime.Networking.FileTransfer;
+using Tomahawk.Runtime.Player;
+using Tomahawk.Runtime.Storage;
+using Tomahawk.Runtime.Threading;
+using Tomahawk.Serialization;
+using Tomahawk.Serialization.SerialBoost;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Loading screens, storage, localization, players, trial mode, the crash screen and the
+    /// offline part of file transfer, on the started engine.
+    /// </summary>
+    [Collection("Engine")]
+    public class RuntimeTests
+    {
+        public RuntimeTests(StartedEngine engine)
+        {
+        }
+
+        /// <summary>
+        /// One frame as the game loop runs it: Update, then BeginDraw / Draw / EndDraw.
+        /// </summary>
+        private static void Frame()
+        {
+            Engine engine = Engine.Instance;
+            var time = new GameTime(TimeSpan.Zero, TimeSpan.FromSeconds(0.05), TimeSpan.Zero, TimeSpan.FromSeconds(0.05), false);
+            Call(engine, "Update", time);
+            if ((bool)Call(engine, "BeginDraw"))
+            {
+                Call(engine, "Draw", time);
+                Call(engine, "EndDraw");
+            }
+        }
+
+        private static object Call(Engine engine, string method, params object[] args)
+        {
+            Type[] types = Array.ConvertAll(args, a => a.GetType());
+            MethodInfo m = typeof(Engine).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, types, null);
+            return m.Invoke(engine, args);
+        }
+
+        private class MessageScreen : LoadingScreen
+        {
+            public readonly List<string> Messages = new List<string>();
+
+            protected override void OnMessageReceived(string message)
+            {
+                this.Messages.Add(message);
+            }
+
+            protected override bool IsDone()
+            {
+                return this.Messages.Count > 0;
+            }
+        }
+
+        [Fact]
+        public void LoadingScreenRunsTheLoadOnAWorkerUntilDone()
+        {
+            TimeSpan target = Engine.Instance.TargetElapsedTime;
+            var screen = new MessageScreen();
+            screen.Initialize();
+            int loaderThread = 0;
+            bool finished = false;
+
+            screen.Show(delegate
+            {
+                loaderThread = Thread.CurrentThread.ManagedThreadId;
+                screen.PostMessage("loaded");
+            }, delegate { finished = true; });
+            Assert.Throws<Exception>(() => new LoadingScreen().Show(delegate { }));
+
+            for (int i = 0; i < 200 && LoadingScreen.Working; i++)
+            {
+                Frame();
+                Thread.Sleep(5);
+            }
+            screen.WorkerThread.Join();
+
+            Assert.False(LoadingScreen.Working);
+            Assert.True(finished);
+            Assert.Equal(new[] { "loaded" }, screen.Messages);
+            Assert.NotEqual(Thread.CurrentThread.ManagedThreadId, loaderThread);
+            Assert.Equal(target, Engine.Instance.TargetElapsedTime);
+        }
+
+        private class Notes : ISerializable
+        {
+            public string Text;
+
+            public void WriteToFile(Stream stream)
+            {
+                new BinaryWriter(stream).Write(this.Text);
+            }
+
+            public void ReadFromFile(Stream stream)
+            {
+                this.Text = new BinaryReader(stream).ReadString();
+            }
+        }
+
+        [Fact]
+        public void StorageSavesLoadsAndDeletesFiles()
+        {
+            StorageManager storage = Engine.Instance.StorageManager;
+            var options = new GameOptions { MusicVolume = 7, Language = LocalizationManager.Language.Es };
+
+            storage.SaveObject(options, "Tests", "options.dat");
+            var back = (GameOptions)storage.LoadObject(typeof(GameOptions), "Tests", "options.dat");
+            storage.Save(new Notes { Text = "hello" }, "Tests", "notes.dat");
+            var notes = new Notes();
+            storage.Load(ref notes, "Tests", "notes.dat");
+            storage.DeleteFile("Tests", "options.dat");
+
+            Assert.Equal(7, back.MusicVolume);
+            Assert.Equal(LocalizationManager.Language.Es, back.Language);
+            Assert.Equal("hello", notes.Text);
+            Assert.Null(storage.LoadObject(typeof(GameOptions), "Tests", "options.dat"));
+            Assert.Throws<StorageManager.StorageException>(() => storage.LoadObject(typeof(GameOptions), "Tests", "notes.dat"));
+        }
+
+        [Fact]
+        public void LocalizationLooksUpPhrasesAndSwitchesLanguage()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "Menus.En"),
+                "<LocalizationPackage name=\"Menus\" language=\"En\"><Phrases id=\"start\">Start</Phrases></LocalizationPackage>");
+            File.WriteAllText(Path.Combine(dir, "Menus.Es"),
+                "<LocalizationPackage name=\"Menus\" language=\"Es\"><Phrases id=\"start\">Empezar</Phrases></LocalizationPackage>");
+            LocalizationManager localization = Engine.Instance.LocalizationManager;
+            localization.SetLangugage(LocalizationManager.Language.En);
+            var changes = new List<LocalizationManager.Language>();
+            LanguageChangedDelegate onChange = changes.Add;
+            localization.LanguageChanged += onChange;
+            string text, spanish, qualified;
+
+            try
+            {
+                Assert.Equal("Menus", localization.LoadPackage(Path.Combine(dir, "Menus")));
+                Assert.True(localization.GetLocalizedString("##start", out text));
+                Assert.True(localization.SetLangugage(LocalizationManager.Language.Es));
+                Assert.False(localization.SetLangugage(LocalizationManager.Language.Es));
+                Assert.True(localization.GetLocalizedString("##start", out spanish));
+                Assert.True(localization.GetLocalizedString("##Menus@start", out qualified));
+            }
+            finally
+            {
+                localization.LanguageChanged -= onChange;
+                localization.SetLangugage(LocalizationManager.Language.En);
+                localization.FreePackage("Menus");
+            }
+
+            Assert.Equal("Start", text);
+            Assert.Equal("Empezar", spanish);
+            Assert.Equal("Empezar", qualified);
+            Assert.Equal(LocalizationManager.Language.Es, changes[0]);
+            Assert.False(localization.GetLocalizedString("start", out text));
+            Assert.Equal("(!LOC) start", text);
+            Assert.False(localization.GetLocalizedString("##start", out text));
+            Assert.Equal("(!LOC_FND) ##start", text);
+        }
+
+        [Fact]
+        public void PlayersSignInAsGuestsHostedByTheDefault()
+        {
+            var players = new PlayerManager();
+
+            players.SimpleSignInSinglePlayerWithProfile();
+            players.SignInGuestPlayer(PlayerIndex.Three);
+            PlayerManager.Player guest = players.LogedPlayers[PlayerIndex.Two];
+
+            Assert.Equal("Unnamed_One", players.DefaultPlayer.Name);
+            Assert.True(players.DefaultPlayer.IsGuest);
+            Assert.Equal("Unnamed_Two", guest.Name);
+            Assert.Equal(PlayerIndex.Three, guest.GamepadIndex);
+            Assert.Same(players.DefaultPlayer, guest.HostPlayer);
+            Assert.False(players.TrySignInProfilePlayer(PlayerIndex.Two));
+
+            players.SignOffAllPlayers();
+            Assert.Null(players.DefaultPlayer);
+            Assert.Empty(players.LogedPlayers);
+        }
+
+        [Fact]
+        public void TrialUnlockFiresOnceWhenTheGameIsBought()
+        {
+            int unlocks = 0;
+            Engine.EngineNotification onUnlock = delegate { unlocks++; };
+            Assert.True(Engine.Instance.IsTrialMode);
+            Engine.Instance.OnTrialUnlock += onUnlock;
+            try
+            {
+                Frame();
+                Guide.isTrialMode = false;
+                Frame();
+                Frame();
+                Assert.False(Engine.Instance.IsTrialMode);
+            }
+            finally
+            {
+                Guide.isTrialMode = true;
+                Frame();
+                Engine.Instance.OnTrialUnlock -= onUnlock;
+            }
+
+            Assert.Equal(1, unlocks);
+        }
+
+        [Fact]
+        public void CrashScreenReportsTheExceptionUntilEnter()
+        {
+            TextReader stdin = System.Console.In;
+            TextWriter stdout = System.Console.Out;
+            var output = new StringWriter();
+            System.Console.SetIn(new StringReader("\n"));
+            System.Console.SetOut(output);
+            try
+            {
+                new CrashDebugGame(new InvalidOperationException("boom"), Engine.Instance.GraphicsDevice, Engine.Instance.Content).Run();
+            }
+            finally
+            {
+                System.Console.SetIn(stdin);
+                System.Console.SetOut(stdout);
+            }
+
+            Assert.Contains("**** CRASH ****", output.ToString());
+            Assert.Contains("boom", output.ToString());
+        }
+
+        [Fact]
+        public void FileTransferListsFilesAndPackagesThem()
+        {
+            var service = new FileTransferService();
+            service.FileListReset();
+            service.FileListAdd("level1", "Puzzle", "v3");
+            FileTransferService.FileDescriptor file = service.GetLocalFile("Puzzle", "level1");
+            var package = new FilePackage();
+            package.FileList.Add(new FilePackage.PackagedFile { FileData = file, FileType = file.Category });
+
+            var back = (FilePackage)SerialBoost.Instance.Deserialize(typeof(FilePackage), SerialBoost.Instance.Serialize(package));
+
+            Assert.Equal("v3", file.ComparableValue);
+            Assert.Null(service.GetLocalFile("Puzzle", "level2"));
+            Assert.Equal("Puzzle", back.FileList[0].FileType);
+            Assert.Equal("level1", Assert.IsType<FileTransferService.FileDescriptor>(back.FileList[0].FileData).FileName);
+        }
+    }
+
+    public class ThreadingTests
+    {
+        [Fact]
+        public void ManagedThreadRunsTasksInOrderUntilKilled()
+        {
+            var worker = new ManagedThread(1);
+            var done = new List<string>();
+            var finished = new ManualResetEventSlim();
+            var release = new ManualResetEventSlim();
+
+            worker.AddTask(new ThreadTask(input => done.Add((string)input), null, 1, "a"));
+            worker.AddTask(new ThreadTask(input => done.Add((string)input), (id, input) => { done.Add(id + "!"); finished.Set(); }, 2, "b"));
+            Assert.True(finished.Wait(5000));
+            worker.AddTask(new ThreadTask(input => release.Wait()));
+            worker.AddTask(new ThreadTask(input => done.Add("late")));
+            worker.KillImmediately();
+            Thread.Sleep(50);
+
+            Assert.Equal(new[] { "a", "b", "2!" }, done);
+        }
+    }
+}
