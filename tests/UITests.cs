@@ -28,8 +28,6 @@ namespace Tests
             public float Level = -1.0f;
         }
 
-        private static XStyleManager styles;
-
         public UITests(StartedEngine engine)
         {
         }
@@ -79,26 +77,16 @@ namespace Tests
         }
 
         /// <summary>
-        /// A scene from an archetype, with its text styles; the shipped configuration names no
-        /// style manager, so one made from an archetype is handed to the configuration.
+        /// A scene from an archetype, its buttons in the configuration's default text style.
         /// </summary>
         private static XUIScene CreateMenu(string name, string extraXml = "")
         {
-            if (styles == null)
-            {
-                styles = (XStyleManager)XWorld.Instance.CreateObject(typeof(XStyleManager), "UITestStyles", WriteTemp(
-                    "<XStyleManager><TextStyles name=\"Menu\"><Font>Tomahawk.Content\\Debug\\DebugWriter</Font></TextStyles>" +
-                    "<TextStyles name=\"Menu\"><Font>Fonts\\Missing</Font></TextStyles></XStyleManager>"));
-                typeof(XEngineConfiguration).GetField("styleManager", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .SetValue(Engine.Instance.EngineConfiguration, styles);
-            }
-
             var scene = (XUIScene)XWorld.Instance.CreateObject(typeof(XUIScene), name, WriteTemp(
                 "<XUIScene xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" name=\"" + name + "\">" +
                 "<Input enabled=\"true\" keyboard=\"true\" />" +
                 "<Controls xsi:type=\"XUIButton\" name=\"Play\" canFocus=\"true\"><Position width=\"200\" height=\"40\" />" +
-                "<Focus down=\"Nowhere\" /><Text style=\"Menu\" unlocalized=\"true\">Play</Text></Controls>" +
-                "<Controls xsi:type=\"XUIButton\" canFocus=\"true\"><Text style=\"Menu\" unlocalized=\"true\">Quit</Text></Controls>" +
+                "<Focus down=\"Nowhere\" /><Text unlocalized=\"true\">Play</Text></Controls>" +
+                "<Controls xsi:type=\"XUIButton\" canFocus=\"true\"><Text unlocalized=\"true\">Quit</Text></Controls>" +
                 extraXml + "</XUIScene>"));
 
             for (int i = 0; i < 10 && !scene.Started; i++)
