@@ -5,6 +5,7 @@ using Microsoft.Xna.Framework.Graphics;
 using RotoGame.Logic.PuzzleGame;
 using Tomahawk.Runtime;
 using Tomahawk.Runtime.Logic;
+using Tomahawk.Runtime.Resources;
 using Tomahawk.Runtime.Logic.UI;
 using Tomahawk.Serialization.SerialBoost;
 using Xunit;
@@ -66,11 +67,15 @@ namespace Tests
         }
 
         [Fact]
-        public void GameStateLoadsContentByItsPath()
+        public void PoolsShareContentLoadedUnderOnePath()
         {
-            ContentManager content = Engine.Instance.CurrentGameState.ContentManager;
+            ContentManager state = Engine.Instance.CurrentGameState.ContentManager;
+            AdvancedContentManager global = Engine.Instance.ResourceManager.GetPool("Global");
 
-            Assert.NotNull(content.Load<SpriteFont>("Tomahawk.Content\\Debug\\DebugWriter"));
+            SpriteFont font = state.Load<SpriteFont>("Tomahawk.Content\\Debug\\DebugWriter");
+
+            Assert.NotNull(font);
+            Assert.Same(font, global.Load<SpriteFont>("./Tomahawk.Content\\Debug\\DebugWriter"));
         }
 
         [Fact]
