@@ -9,11 +9,13 @@ using Microsoft.Xna.Framework.Graphics;
 using RotoGame.Logic.PuzzleGame;
 using Tomahawk.Runtime;
 using Tomahawk.Runtime.Logic;
+using Tomahawk.Runtime.Logic.UI;
 using Tomahawk.Runtime.Rendering;
 using Tomahawk.Runtime.Rendering.Interfaces;
 using Tomahawk.Runtime.Rendering.LightningBolts;
 using Tomahawk.Runtime.Rendering.Materials;
 using Tomahawk.Runtime.Scene;
+using Tomahawk.Runtime.Timeline;
 using Xunit;
 
 namespace Tests
@@ -71,23 +73,6 @@ namespace Tests
         private static void AssertNear(Vector3 expected, Vector3 actual)
         {
             Assert.True((expected - actual).Length() < 1e-4f, "expected " + expected + ", got " + actual);
-        }
-
-        /// <summary>
-        /// A compiled SAS shader has techniques; the stand-in's blank effect has none, so this one
-        /// draws with the built-in effect's single technique.
-        /// </summary>
-        public class OneTechniqueEffect : SASEffect
-        {
-            public override bool Initialize(string effectFile, ContentManager contentManager)
-            {
-                base.Initialize(effectFile, contentManager);
-                this.effect = new BasicEffect(Engine.Instance.GraphicsDevice, null);
-                SASTechnique technique = new SASTechnique();
-                technique.Initialize(this, this.effect.Techniques[0]);
-                this.groupTechniques[(int)RenderGroup.Color] = technique;
-                return true;
-            }
         }
 
         [Fact]
@@ -176,15 +161,16 @@ namespace Tests
             WriteContent(Folder + "Materials.xnb",
                 "<SASEffectCollection Name=\"Materials\"><Collection Name=\"Lit\"><Effect>Shaders\\Lit</Effect>" +
                 "<Parameter Name=\"Gloss\" Type=\"Float\"><Float>0.5</Float></Parameter></Collection></SASEffectCollection>");
-            WriteContent(Folder + "Shaders\\Lit.xnb", "");
+            WriteContent(Folder + "Shaders\\Lit.xnb", "<Effect><Technique Name=\"Lit\"><Pass Name=\"P0\" /></Technique>" +
+                "<Parameter Name=\"Gloss\" Class=\"Scalar\" Type=\"Single\" />" +
+                "<Parameter Name=\"Transform\" Semantic=\"WorldViewProjection\" Class=\"Matrix\" Type=\"Single\" Columns=\"4\" /></Effect>");
             ContentManager content = Engine.Instance.CurrentGameState.ContentManager;
             MaterialManager materials = Engine.Instance.MaterialManager;
             string name = Folder + "Materials@lit";
 
-            SASMaterial shader = materials.Load<OneTechniqueEffect>(name, content);
+            SASMaterial shader = materials.Load<SASEffect>(name, content);
             SASMaterial other = materials.Load<SASEffect>(name, content);
 
-            Assert.IsType<OneTechniqueEffect>(shader.Effect);
             Assert.NotSame(shader, other);
             Assert.Same(shader.Effect, other.Effect);
             Assert.Null(materials.Load<SASEffect>(Folder + "Materials@Missing", content));
@@ -195,6 +181,7 @@ namespace Tests
             XMaterialPlaneComponent shown = CreateActor("J14Shown", plane).GetComponent<XMaterialPlaneComponent>();
             XMaterialPlaneComponent hidden = CreateActor("J14Hidden", plane).GetComponent<XMaterialPlaneComponent>();
             hidden.SetVisible(false, true);
+            shown.SceneNode.Position = new Vector3(1, 2, 3);
             Frame();
             var prepared = new List<object>();
             RenderMaterialDelegate record = delegate(IRenderable source, SASMaterial material) { prepared.Add(source); prepared.Add(material); };
@@ -202,8 +189,6 @@ namespace Tests
             hidden.QuadModel.OnPrepareMaterial += record;
 
             RenderManager render = Engine.Instance.RenderManager;
-            SASMaterial sceneShader = render.SceneShader;
-            render.SceneShader = shader;
             try
             {
                 Call("Draw");
@@ -211,6 +196,14 @@ namespace Tests
                 Assert.Same(shown.QuadModel, prepared[0]);
                 Assert.NotSame(other, prepared[1]);
                 Assert.Same(shader.Effect, ((SASMaterial)prepared[1]).Effect);
+
+                // The parameter of semantic WORLDVIEWPROJECTION holds the shown plane's transform.
+                float gloss;
+                Matrix transform;
+                shader.Effect.Parameters["Gloss"].GetFloatValue(out gloss);
+                shader.Effect.Parameters["Transform"].GetMatrixValue(out transform);
+                Assert.Equal(0.5f, gloss);
+                Assert.Equal(shown.SceneNode.WorldMatrix * render.Environment.view * render.Environment.projection, transform);
 
                 // An override material replaces every object's material.
                 prepared.Clear();
@@ -221,7 +214,6 @@ namespace Tests
             finally
             {
                 render.ObjectShaderOverride = null;
-                render.SceneShader = sceneShader;
                 shown.SetVisible(false, true);
                 shown.Owner.Destroy();
                 hidden.Owner.Destroy();
@@ -229,9 +221,66 @@ namespace Tests
         }
 
         [Fact]
+        public void ParticleEmitterFillsTheRingOfItsSystemAndDrawsItWithTheSettingsTechnique()
+        {
+            WriteContent(Folder + "Particles.xnb", "<ParticleSettingsCollection Name=\"fx\"><Collection Name=\"Sparks\">" +
+                "<MaxParticles>4</MaxParticles><Duration>10</Duration><TextureName>" + Folder + "Spark</TextureName></Collection></ParticleSettingsCollection>");
+            WriteContent(Folder + "Spark.xnb", "");
+            XParticleEmitterComponent emitter = CreateActor("J15Sparks",
+                "<Components xsi:type=\"XParticleEmitterComponent\"><Emitters><Settings>" + Folder + "Particles@sparks</Settings>" +
+                "<ParticlesPerSecond>25</ParticlesPerSecond><Source xsi:type=\"ParticleSourcePoint\" /><Enabled>true</Enabled></Emitters></Components>")
+                .GetComponent<XParticleEmitterComponent>();
+            emitter.SceneNode.Position = new Vector3(5, 0, 0);
+            try
+            {
+                for (int i = 0; i < 4; i++)
+                    Frame();
+                Call("Draw");
+
+                // The first frame loads the system; in the three after it seven particles were due,
+                // and the ring of four keeps one slot free, so three are alive.
+                var system = emitter.emitters[0].ParticleSystem;
+                Assert.Equal(new[] { true, true, true, false }, Array.ConvertAll(system.Particles, p => p.Position == new Vector3(5, 0, 0)));
+                float time;
+                system.SasParticles.Effect.Parameters["CurrentTime"].GetFloatValue(out time);
+                Assert.Equal(0.3f, time, 4);
+            }
+            finally
+            {
+                emitter.Owner.Destroy();
+            }
+        }
+
+        [Fact]
+        public void BlurTrackWritesItsCurveIntoTheEffectOfItsChannelWhileItsTimelinePlays()
+        {
+            Curve curve = UITests.WriteCurve("blur", 8.0f);
+            XUIScene scene = UITests.CreateMenu("J8Blurred",
+                "<Controls xsi:type=\"XUIButton\"><Text unlocalized=\"true\" effectChannel=\"blur\">Blurred</Text></Controls>" +
+                "<Timeline><SyncGroup Name=\"intro\" Mode=\"PlayForward\"><Tracks xsi:type=\"BlurEffectTrack\" Name=\"blur\" EffectChannel=\"blur\">" +
+                "<BlurScale>Tomahawk.Content\\UITests\\blur</BlurScale></Tracks></SyncGroup></Timeline>");
+            try
+            {
+                Frame();
+                Call("Draw");
+
+                SyncGroup group = scene.Timeline.groups[0];
+                object track = group.tracks[0];
+                object sprite = typeof(SpriteEffectTrack).GetField("spriteEffect", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(track);
+                var effect = (Effect)sprite.GetType().GetProperty("Effect", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(sprite);
+                PresentationParameters screen = Engine.Instance.GraphicsDevice.PresentationParameters;
+                Assert.Equal(curve.Evaluate(group.Time) / Math.Min(screen.BackBufferWidth, screen.BackBufferHeight), effect.Parameters["BlurScale"].GetValueSingle());
+                Assert.NotEqual(0, effect.Parameters["BlurScale"].GetValueSingle());
+            }
+            finally
+            {
+                scene.Destroy();
+            }
+        }
+
+        [Fact]
         public void LightningBoltSplitsAndForksIntoCameraFacingQuads()
         {
-            WriteContent("Tomahawk.Content\\Materials\\HLSL\\LightningBolt.xnb", "");
             string descriptor = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
             File.WriteAllText(descriptor, "<LightningDescriptor><Topology>JitterAndFork</Topology>" +
                 "<JitterDeviation>0</JitterDeviation><Width>1</Width></LightningDescriptor>");
@@ -297,26 +346,15 @@ namespace Tests
             }
         }
 
-        private class RecordingProcessor : PostProcessor
-        {
-            public RecordingProcessor() : base(Folder + "Post") { }
-
-            public override void LoadGraphicsContent(GraphicsDevice device, ContentManager loader)
-            {
-                base.LoadGraphicsContent(device, loader);
-                // A compiled post-processing shader has a technique; the blank stand-in has none.
-                this.shaderEffect = new BasicEffect(device, null);
-            }
-        }
-
         [Fact]
         public void PostProcessorsApplyFromTheLastOfTheChain()
         {
-            WriteContent(Folder + "Post.xnb", "");
+            WriteContent(Folder + "Post1.xnb", "<Effect><Technique Name=\"Post\"><Pass Name=\"P0\" /></Technique></Effect>");
+            WriteContent(Folder + "Post2.xnb", "<Effect><Technique Name=\"Post\"><Pass Name=\"P0\" /></Technique></Effect>");
             GraphicsDevice device = Engine.Instance.GraphicsDevice;
             ContentManager content = Engine.Instance.CurrentGameState.ContentManager;
-            var first = new RecordingProcessor();
-            var second = new RecordingProcessor();
+            var first = new PostProcessor(Folder + "Post1");
+            var second = new PostProcessor(Folder + "Post2");
             first.LoadGraphicsContent(device, content);
             second.LoadGraphicsContent(device, content);
             var applied = new List<Effect>();

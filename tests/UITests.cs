@@ -59,7 +59,7 @@ namespace Tests
         /// <summary>
         /// A curve asset from 0 at time 0 to the given value at time 2, beside the program.
         /// </summary>
-        private static Curve WriteCurve(string name, float end)
+        internal static Curve WriteCurve(string name, float end)
         {
             string folder = Path.Combine(AppContext.BaseDirectory, "Tomahawk.Content", "UITests");
             Directory.CreateDirectory(folder);
@@ -79,7 +79,7 @@ namespace Tests
         /// <summary>
         /// A scene from an archetype, its buttons in the configuration's default text style.
         /// </summary>
-        private static XUIScene CreateMenu(string name, string extraXml = "")
+        internal static XUIScene CreateMenu(string name, string extraXml = "")
         {
             var scene = (XUIScene)XWorld.Instance.CreateObject(typeof(XUIScene), name, WriteTemp(
                 "<XUIScene xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" name=\"" + name + "\">" +

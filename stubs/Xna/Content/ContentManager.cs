@@ -10,8 +10,8 @@ namespace Microsoft.Xna.Framework.Content
     /// <summary>
     /// Loads assets from "&lt;RootDirectory&gt;/&lt;asset name&gt;.xnb" (relative to the program's folder) and
     /// keeps each one until Unload. A file is read by the program's ContentTypeReader for the asset
-    /// type; a Curve file holds the curve as XML; the framework's own asset types (textures, fonts,
-    /// effects, models, videos...) come back as blank objects.
+    /// type (an effect by the stand-in's own EffectReader); a Curve file holds the curve as XML; the
+    /// framework's other asset types (textures, fonts, models, videos...) come back as blank objects.
     /// </summary>
     public class ContentManager : IDisposable
     {

@@ -1,20 +1,30 @@
 // Stand-in of the XNA 3.1 API (Effect, BasicEffect, EffectPool).
 using System;
+using System.Linq;
+using System.Xml.Linq;
 
 namespace Microsoft.Xna.Framework.Graphics
 {
     /// <summary>
-    /// A shader effect. Loaded from an asset it is a blank placeholder: no techniques, no
-    /// parameters, and no current technique.
+    /// A shader effect. Loaded from an asset it has the techniques and parameters that the asset
+    /// declares (see EffectReader); an empty placeholder file gives none, and no current technique.
     /// </summary>
     public class Effect : GraphicsResource
     {
         private EffectParameterCollection parameters;
         private EffectTechniqueCollection techniques;
+        private XElement declaration;
 
         internal Effect()
-            : this(null, new EffectTechnique[0])
+            : this(null, new XElement("Effect"))
         {
+        }
+
+        internal Effect(GraphicsDevice graphicsDevice, XElement declaration)
+            : this(graphicsDevice, declaration.Elements("Technique").Select(t => new EffectTechnique(t)).ToArray())
+        {
+            this.declaration = declaration;
+            this.parameters = new EffectParameterCollection(declaration.Elements("Parameter").Select(p => new EffectParameter(p, true)).ToArray());
         }
 
         internal Effect(GraphicsDevice graphicsDevice, EffectTechnique[] techniques)
@@ -40,11 +50,12 @@ namespace Microsoft.Xna.Framework.Graphics
         }
 
         /// <summary>
-        /// A copy of the effect for another device, with its own techniques and parameters.
+        /// A copy of the effect for another device: the same declaration, with its own parameter
+        /// values, none set yet.
         /// </summary>
         public virtual Effect Clone(GraphicsDevice device)
         {
-            return new Effect(device, new EffectTechnique[0]);
+            return new Effect(device, this.declaration);
         }
     }
 

@@ -2,6 +2,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
+using System.Xml;
+using System.Xml.Linq;
 
 namespace Microsoft.Xna.Framework.Graphics
 {
@@ -11,6 +14,23 @@ namespace Microsoft.Xna.Framework.Graphics
     public sealed class EffectParameter
     {
         private object value;
+
+        /// <summary>
+        /// A parameter declared as &lt;Parameter Name=".." Semantic=".." Class="Vector" Type="Single"
+        /// Columns="4" Elements=".."&gt; (Semantic, Columns and Elements optional), holding
+        /// &lt;Annotation&gt; elements; its elements are declared alike, without elements of their own.
+        /// </summary>
+        internal EffectParameter(XElement declaration, bool withElements)
+        {
+            this.Name = (string)declaration.Attribute("Name");
+            this.Semantic = (string)declaration.Attribute("Semantic");
+            this.ParameterClass = (EffectParameterClass)Enum.Parse(typeof(EffectParameterClass), (string)declaration.Attribute("Class"));
+            this.ParameterType = (EffectParameterType)Enum.Parse(typeof(EffectParameterType), (string)declaration.Attribute("Type"));
+            this.ColumnCount = (int?)declaration.Attribute("Columns") ?? 1;
+            this.Annotations = new EffectAnnotationCollection(declaration);
+            int elements = withElements ? ((int?)declaration.Attribute("Elements") ?? 0) : 0;
+            this.Elements = new EffectParameterCollection(Enumerable.Range(0, elements).Select(i => new EffectParameter(declaration, false)).ToArray());
+        }
 
         public string Name { get; private set; }
         public string Semantic { get; private set; }
@@ -65,6 +85,27 @@ namespace Microsoft.Xna.Framework.Graphics
     {
         private object value;
 
+        /// <summary>
+        /// An annotation declared as &lt;Annotation Name=".." String=".." /&gt;, or with a Float, Int,
+        /// Bool or Vector2 ("x y") value instead of the String.
+        /// </summary>
+        internal EffectAnnotation(XElement declaration)
+        {
+            this.Name = (string)declaration.Attribute("Name");
+            XAttribute value = declaration.Attributes().First(a => a.Name != "Name");
+            switch (value.Name.LocalName)
+            {
+                case "Float": this.value = (float)value; break;
+                case "Int": this.value = (int)value; break;
+                case "Bool": this.value = (bool)value; break;
+                case "Vector2":
+                    float[] v = value.Value.Split(' ').Select(XmlConvert.ToSingle).ToArray();
+                    this.value = new Vector2(v[0], v[1]);
+                    break;
+                default: this.value = value.Value; break;
+            }
+        }
+
         public string Name { get; private set; }
 
         public string GetValueString()
@@ -109,6 +150,14 @@ namespace Microsoft.Xna.Framework.Graphics
         internal EffectAnnotationCollection(EffectAnnotation[] items)
         {
             this.items = new List<EffectAnnotation>(items);
+        }
+
+        /// <summary>
+        /// The &lt;Annotation&gt; elements of a declared technique, pass or parameter.
+        /// </summary>
+        internal EffectAnnotationCollection(XElement owner)
+            : this(owner.Elements("Annotation").Select(a => new EffectAnnotation(a)).ToArray())
+        {
         }
 
         /// <summary>

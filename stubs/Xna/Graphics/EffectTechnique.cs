@@ -1,6 +1,8 @@
 // Stand-in of the XNA 3.1 API (EffectTechnique, EffectPass and their collections).
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
 
 namespace Microsoft.Xna.Framework.Graphics
 {
@@ -14,6 +16,15 @@ namespace Microsoft.Xna.Framework.Graphics
             this.Name = name;
             this.Passes = new EffectPassCollection(passes);
             this.Annotations = new EffectAnnotationCollection(new EffectAnnotation[0]);
+        }
+
+        /// <summary>
+        /// A technique declared as &lt;Technique Name=".."&gt; holding &lt;Annotation&gt; and &lt;Pass&gt; elements.
+        /// </summary>
+        internal EffectTechnique(XElement declaration)
+            : this((string)declaration.Attribute("Name"), declaration.Elements("Pass").Select(p => new EffectPass(p)).ToArray())
+        {
+            this.Annotations = new EffectAnnotationCollection(declaration);
         }
 
         public string Name { get; private set; }
@@ -35,6 +46,15 @@ namespace Microsoft.Xna.Framework.Graphics
         {
             this.Name = name;
             this.Annotations = new EffectAnnotationCollection(new EffectAnnotation[0]);
+        }
+
+        /// <summary>
+        /// A pass declared as &lt;Pass Name=".."&gt; holding &lt;Annotation&gt; elements.
+        /// </summary>
+        internal EffectPass(XElement declaration)
+            : this((string)declaration.Attribute("Name"))
+        {
+            this.Annotations = new EffectAnnotationCollection(declaration);
         }
 
         public string Name { get; private set; }
