@@ -37,7 +37,7 @@ namespace Tests
         /// <summary>
         /// Writes a content file beside the program, where the code looks for its assets.
         /// </summary>
-        private static void WriteContent(string asset, string text)
+        internal static void WriteContent(string asset, string text)
         {
             string path = Path.Combine(AppContext.BaseDirectory, asset.Replace('\\', '/'));
             Directory.CreateDirectory(Path.GetDirectoryName(path));
@@ -47,7 +47,7 @@ namespace Tests
         /// <summary>
         /// An actor made from an archetype holding one component.
         /// </summary>
-        private static RotorGameBoard CreateActor(string name, string component)
+        internal static RotorGameBoard CreateActor(string name, string component)
         {
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
             File.WriteAllText(file, "<RotorGameBoard xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\">" + component + "</RotorGameBoard>");
@@ -59,13 +59,13 @@ namespace Tests
         /// <summary>
         /// Runs the engine's own Update or Draw for one frame.
         /// </summary>
-        private static void Call(string method)
+        internal static void Call(string method)
         {
             typeof(Engine).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(GameTime) }, null)
                 .Invoke(Engine.Instance, new object[] { Time });
         }
 
-        private static void Frame()
+        internal static void Frame()
         {
             Call("Update");
         }

@@ -30,17 +30,24 @@ namespace Tests
             return "<Item Text='' Destination='" + Id(destination) + "' " + extra + "/>";
         }
 
-        private static string Anim(int id, string name, string extra = "Loop='true'")
+        internal static string Anim(int id, string name, string extra = "Loop='true'")
         {
             return "<Node Type='AnimNode_Animation' ID='" + Id(id) + "' Name='" + name + "' AnimName='" + name + "' " + extra + "/>";
+        }
+
+        /// <summary>Writes a graph whose start node feeds node 2 into a temporary file.</summary>
+        internal static string WriteGraph(string nodes)
+        {
+            string path = Path.GetTempFileName();
+            File.WriteAllText(path, "<XMAnimationSystem ScaleFactor='1'>"
+                + "<Node Type='AnimNode_Start' ID='" + Id(1) + "'>" + Item(2) + "</Node>" + nodes + "</XMAnimationSystem>");
+            return path;
         }
 
         /// <summary>Writes a graph whose start node feeds node 2 and loads it.</summary>
         private static XMAnimationSystem Load(string nodes, CSkeletonData data, object reflexion)
         {
-            string path = Path.GetTempFileName();
-            File.WriteAllText(path, "<XMAnimationSystem ScaleFactor='1'>"
-                + "<Node Type='AnimNode_Start' ID='" + Id(1) + "'>" + Item(2) + "</Node>" + nodes + "</XMAnimationSystem>");
+            string path = WriteGraph(nodes);
             try
             {
                 return XMAnimationSystem.LoadFromFile(path, data, reflexion);
@@ -73,21 +80,14 @@ namespace Tests
             return data;
         }
 
-        private static float Weight(XMAnimationSystem system, string name)
+        /// <summary>
+        /// Skinning data in the layout the content reader reads: clips "a" (the root 4 along X) and
+        /// "b" (the root at rest), two frames each at 10 a second, over two bones (bone 1 child of
+        /// bone 0, 1 up from it) whose inverse bind poses take bone 1's offset back off.
+        /// </summary>
+        internal static void WriteSkin(string path)
         {
-            return system.AnimNodeList.Find(n => n.Name == name).IncomeWeigth;
-        }
-
-        private const string CrossFade = "<Node Type='AnimNode_CrossFade' ID='00000002-0000-0000-0000-000000000000' "
-            + "ReflexionProperty='Blend' UpSpeed='1' DownSpeed='2'>";
-
-        [Fact]
-        public void SkinTransformsBlendTheWeightedClipsThroughTheBoneChain()
-        {
-            // Skinning data read by the content reader, as a model's Tag would be.
-            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-            Directory.CreateDirectory(folder);
-            using (BinaryWriter writer = new BinaryWriter(File.Create(Path.Combine(folder, "skin.xnb"))))
+            using (BinaryWriter writer = new BinaryWriter(File.Create(path)))
             {
                 writer.Write(2);
                 foreach (var (name, x) in new[] { ("a", 4f), ("b", 0f) })
@@ -104,6 +104,23 @@ namespace Tests
                 foreach (float ty in new[] { 0f, -1f })
                     foreach (float v in new[] { 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1, 0, 0, ty, 0, 1 }) writer.Write(v);
             }
+        }
+
+        private static float Weight(XMAnimationSystem system, string name)
+        {
+            return system.AnimNodeList.Find(n => n.Name == name).IncomeWeigth;
+        }
+
+        private const string CrossFade = "<Node Type='AnimNode_CrossFade' ID='00000002-0000-0000-0000-000000000000' "
+            + "ReflexionProperty='Blend' UpSpeed='1' DownSpeed='2'>";
+
+        [Fact]
+        public void SkinTransformsBlendTheWeightedClipsThroughTheBoneChain()
+        {
+            // Skinning data read by the content reader, as a model's Tag would be.
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(folder);
+            WriteSkin(Path.Combine(folder, "skin.xnb"));
             CSkeletonData data = new ContentManager(new GameServiceContainer(), folder).Load<CSkeletonData>("skin");
             Directory.Delete(folder, true);
 

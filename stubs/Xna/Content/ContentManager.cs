@@ -10,8 +10,9 @@ namespace Microsoft.Xna.Framework.Content
     /// <summary>
     /// Loads assets from "&lt;RootDirectory&gt;/&lt;asset name&gt;.xnb" (relative to the program's folder) and
     /// keeps each one until Unload. A file is read by the program's ContentTypeReader for the asset
-    /// type (an effect by the stand-in's own EffectReader); a Curve file holds the curve as XML; the
-    /// framework's other asset types (textures, fonts, models, videos...) come back as blank objects.
+    /// type (an effect or a model by the stand-in's own EffectReader or ModelReader); a Curve file holds
+    /// the curve as XML; the framework's other asset types (textures, fonts, videos...) come back as
+    /// blank objects.
     /// </summary>
     public class ContentManager : IDisposable
     {
@@ -84,7 +85,7 @@ namespace Microsoft.Xna.Framework.Content
                 else if (readerType != null)
                 {
                     ContentTypeReader reader = (ContentTypeReader)Activator.CreateInstance(readerType, true);
-                    using (ContentReader input = new ContentReader(stream))
+                    using (ContentReader input = new ContentReader(stream, this))
                     {
                         asset = reader.ReadObject(input, null);
                     }

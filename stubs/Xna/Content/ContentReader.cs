@@ -8,9 +8,15 @@ namespace Microsoft.Xna.Framework.Content
     /// </summary>
     public sealed class ContentReader : BinaryReader
     {
-        internal ContentReader(Stream input)
+        internal ContentReader(Stream input, ContentManager contentManager)
             : base(input)
         {
+            this.ContentManager = contentManager;
         }
+
+        /// <summary>
+        /// The manager loading the asset, which loads the assets it refers to.
+        /// </summary>
+        public ContentManager ContentManager { get; private set; }
     }
 }

@@ -2,19 +2,57 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
+using System.Xml;
+using System.Xml.Linq;
 
 namespace Microsoft.Xna.Framework.Graphics
 {
     /// <summary>
-    /// A 3D model of meshes hanging from a bone tree. Loaded from an asset it is a blank
-    /// placeholder: no meshes, no bones, Tag null.
+    /// A 3D model of meshes hanging from a bone tree. Loaded from an asset it has the bones and
+    /// meshes that the asset declares (see ModelReader); an empty file gives none, and Tag null.
     /// </summary>
     public sealed class Model
     {
-        internal Model()
+        /// <summary>
+        /// A model declared as &lt;Model&gt; holding &lt;Bone Name=".." Parent=".." Transform=".."&gt;
+        /// elements (Parent, naming an earlier bone, and Transform, 16 numbers row by row, optional)
+        /// and &lt;Mesh Name=".." ParentBone=".."&gt; elements holding &lt;Part NumVertices=".."
+        /// PrimitiveCount=".." StartIndex=".." BaseVertex=".." StreamOffset=".." /&gt; elements (each
+        /// count optional, 0 when left out). No vertex data is declared: the meshes have no buffers,
+        /// the parts a vertex declaration of no elements, and the meshes no effects.
+        /// </summary>
+        internal Model(XElement declaration)
         {
-            this.Meshes = new ModelMeshCollection(new ModelMesh[0]);
-            this.Bones = new ModelBoneCollection(new ModelBone[0]);
+            List<ModelBone> bones = new List<ModelBone>();
+            foreach (XElement bone in declaration.Elements("Bone"))
+            {
+                string transform = (string)bone.Attribute("Transform");
+                float[] m = (transform == null) ? null : transform.Split((char[])null, StringSplitOptions.RemoveEmptyEntries).Select(XmlConvert.ToSingle).ToArray();
+                bones.Add(new ModelBone()
+                {
+                    Name = (string)bone.Attribute("Name"),
+                    Index = bones.Count,
+                    Parent = bones.Find(b => b.Name == (string)bone.Attribute("Parent")),
+                    Transform = (m == null) ? Matrix.Identity : new Matrix(m[0], m[1], m[2], m[3], m[4], m[5], m[6], m[7], m[8], m[9], m[10], m[11], m[12], m[13], m[14], m[15])
+                });
+            }
+            this.Bones = new ModelBoneCollection(bones);
+            this.Meshes = new ModelMeshCollection(declaration.Elements("Mesh").Select(mesh => new ModelMesh()
+            {
+                Name = (string)mesh.Attribute("Name"),
+                ParentBone = bones.Find(b => b.Name == (string)mesh.Attribute("ParentBone")),
+                Effects = new ModelEffectCollection(new Effect[0]),
+                MeshParts = new ModelMeshPartCollection(mesh.Elements("Part").Select(part => new ModelMeshPart()
+                {
+                    VertexDeclaration = new VertexDeclaration(null, new VertexElement[0]),
+                    StreamOffset = (int?)part.Attribute("StreamOffset") ?? 0,
+                    BaseVertex = (int?)part.Attribute("BaseVertex") ?? 0,
+                    NumVertices = (int?)part.Attribute("NumVertices") ?? 0,
+                    StartIndex = (int?)part.Attribute("StartIndex") ?? 0,
+                    PrimitiveCount = (int?)part.Attribute("PrimitiveCount") ?? 0
+                }).ToList())
+            }).ToList());
         }
 
         public ModelMeshCollection Meshes { get; private set; }
@@ -41,6 +79,7 @@ namespace Microsoft.Xna.Framework.Graphics
 
     public sealed class ModelBone
     {
+        public string Name { get; internal set; }
         public int Index { get; internal set; }
         public ModelBone Parent { get; internal set; }
         public Matrix Transform { get; set; }
