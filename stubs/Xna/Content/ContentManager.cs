@@ -65,6 +65,14 @@ namespace Microsoft.Xna.Framework.Content
         /// </summary>
         protected T ReadAsset<T>(string assetName, Action<IDisposable> recordDisposableObject)
         {
+            return (T)this.ReadAsset(assetName, typeof(T), recordDisposableObject);
+        }
+
+        /// <summary>
+        /// ReadAsset for a type known at run time (a model's tag).
+        /// </summary>
+        internal object ReadAsset(string assetName, Type assetType, Action<IDisposable> recordDisposableObject)
+        {
             if (string.IsNullOrEmpty(assetName))
                 throw new ArgumentNullException("assetName");
 
@@ -77,8 +85,8 @@ namespace Microsoft.Xna.Framework.Content
             object asset;
             using (FileStream stream = File.OpenRead(path))
             {
-                Type readerType = (typeof(T) == typeof(Curve)) ? null : FindReaderType(typeof(T));
-                if (typeof(T) == typeof(Curve))
+                Type readerType = (assetType == typeof(Curve)) ? null : FindReaderType(assetType);
+                if (assetType == typeof(Curve))
                 {
                     asset = new XmlSerializer(typeof(Curve)).Deserialize(stream);
                 }
@@ -90,14 +98,14 @@ namespace Microsoft.Xna.Framework.Content
                         asset = reader.ReadObject(input, null);
                     }
                 }
-                else if (typeof(T).Assembly == typeof(ContentManager).Assembly)
+                else if (assetType.Assembly == typeof(ContentManager).Assembly)
                 {
-                    asset = Activator.CreateInstance(typeof(T), true);
+                    asset = Activator.CreateInstance(assetType, true);
                 }
                 else
                 {
                     throw new ContentLoadException("Error loading \"" + assetName + "\". Cannot find a ContentTypeReader for "
-                        + typeof(T) + ".");
+                        + assetType + ".");
                 }
             }
 
@@ -109,7 +117,7 @@ namespace Microsoft.Xna.Framework.Content
                 else
                     this.disposableAssets.Add(disposable);
             }
-            return (T)asset;
+            return asset;
         }
 
         /// <summary>

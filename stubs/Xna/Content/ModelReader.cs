@@ -1,7 +1,6 @@
 // Stand-in of the XNA 3.1 API (the reader of compiled model assets).
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Xml.Linq;
 using Microsoft.Xna.Framework.Graphics;
 
@@ -25,8 +24,7 @@ namespace Microsoft.Xna.Framework.Content
             if (tag != null)
             {
                 Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType((string)tag.Attribute("Type"))).First(t => t != null);
-                model.Tag = typeof(ContentManager).GetMethod("ReadAsset", BindingFlags.NonPublic | BindingFlags.Instance).MakeGenericMethod(type)
-                    .Invoke(input.ContentManager, BindingFlags.DoNotWrapExceptions, null, new object[] { (string)tag.Attribute("Asset"), null }, null);
+                model.Tag = input.ContentManager.ReadAsset((string)tag.Attribute("Asset"), type, null);
             }
             return model;
         }

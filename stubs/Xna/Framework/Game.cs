@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using System.Threading;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
@@ -176,19 +177,12 @@ namespace Microsoft.Xna.Framework
         }
 
         /// <summary>
-        /// Updates the enabled components by UpdateOrder.
+        /// Updates the enabled components by UpdateOrder (OrderBy is stable and takes its copy of the
+        /// components before the first one runs).
         /// </summary>
         protected virtual void Update(GameTime gameTime)
         {
-            List<IUpdateable> updateables = new List<IUpdateable>();
-            foreach (IGameComponent component in this.components)
-            {
-                IUpdateable updateable = component as IUpdateable;
-                if (updateable != null)
-                    updateables.Add(updateable);
-            }
-            SortStable(updateables, delegate(IUpdateable a, IUpdateable b) { return a.UpdateOrder.CompareTo(b.UpdateOrder); });
-            foreach (IUpdateable updateable in updateables)
+            foreach (IUpdateable updateable in this.components.OfType<IUpdateable>().OrderBy(u => u.UpdateOrder))
             {
                 if (updateable.Enabled)
                     updateable.Update(gameTime);
@@ -200,15 +194,7 @@ namespace Microsoft.Xna.Framework
         /// </summary>
         protected virtual void Draw(GameTime gameTime)
         {
-            List<IDrawable> drawables = new List<IDrawable>();
-            foreach (IGameComponent component in this.components)
-            {
-                IDrawable drawable = component as IDrawable;
-                if (drawable != null)
-                    drawables.Add(drawable);
-            }
-            SortStable(drawables, delegate(IDrawable a, IDrawable b) { return a.DrawOrder.CompareTo(b.DrawOrder); });
-            foreach (IDrawable drawable in drawables)
+            foreach (IDrawable drawable in this.components.OfType<IDrawable>().OrderBy(d => d.DrawOrder))
             {
                 if (drawable.Visible)
                     drawable.Draw(gameTime);
@@ -271,21 +257,6 @@ namespace Microsoft.Xna.Framework
         private void OnComponentRemoved(object sender, GameComponentCollectionEventArgs e)
         {
             this.notYetInitialized.Remove(e.GameComponent);
-        }
-
-        private static void SortStable<T>(List<T> items, Comparison<T> comparison)
-        {
-            for (int i = 1; i < items.Count; i++)
-            {
-                T item = items[i];
-                int j = i - 1;
-                while (j >= 0 && comparison(items[j], item) > 0)
-                {
-                    items[j + 1] = items[j];
-                    j--;
-                }
-                items[j + 1] = item;
-            }
         }
     }
 }

@@ -247,18 +247,15 @@ namespace Microsoft.Xna.Framework
                 {
                     forward = (Math.Abs(rotateAxis.Z) > parallel) ? Vector3.Right : Vector3.Forward;
                 }
-                Vector3.Cross(ref rotateAxis, ref forward, out right);
-                right.Normalize();
-                Vector3.Cross(ref right, ref rotateAxis, out forward);
-                forward.Normalize();
             }
             else
             {
-                Vector3.Cross(ref rotateAxis, ref toObject, out right);
-                right.Normalize();
-                Vector3.Cross(ref right, ref rotateAxis, out forward);
-                forward.Normalize();
+                forward = toObject;
             }
+            Vector3.Cross(ref rotateAxis, ref forward, out right);
+            right.Normalize();
+            Vector3.Cross(ref right, ref rotateAxis, out forward);
+            forward.Normalize();
 
             return new Matrix(
                 right.X, right.Y, right.Z, 0f,

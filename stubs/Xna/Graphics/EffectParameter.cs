@@ -1,7 +1,7 @@
 // Stand-in of the XNA 3.1 API (EffectParameter, EffectAnnotation and their collections).
 using System;
-using System.Collections;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
@@ -119,38 +119,22 @@ namespace Microsoft.Xna.Framework.Graphics
         }
     }
 
-    public sealed class EffectParameterCollection : IEnumerable<EffectParameter>
+    public sealed class EffectParameterCollection : ReadOnlyCollection<EffectParameter>
     {
-        private List<EffectParameter> items;
-
-        internal EffectParameterCollection(EffectParameter[] items)
-        {
-            this.items = new List<EffectParameter>(items);
-        }
-
-        public int Count { get { return this.items.Count; } }
+        internal EffectParameterCollection(IList<EffectParameter> items) : base(items) { }
 
         /// <summary>
         /// The parameter of that name, or null when the effect has none.
         /// </summary>
         public EffectParameter this[string name]
         {
-            get { return this.items.Find(delegate(EffectParameter item) { return item.Name == name; }); }
+            get { return this.FirstOrDefault(item => item.Name == name); }
         }
-
-        public IEnumerator<EffectParameter> GetEnumerator() { return this.items.GetEnumerator(); }
-
-        IEnumerator IEnumerable.GetEnumerator() { return this.items.GetEnumerator(); }
     }
 
-    public sealed class EffectAnnotationCollection : IEnumerable<EffectAnnotation>
+    public sealed class EffectAnnotationCollection : ReadOnlyCollection<EffectAnnotation>
     {
-        private List<EffectAnnotation> items;
-
-        internal EffectAnnotationCollection(EffectAnnotation[] items)
-        {
-            this.items = new List<EffectAnnotation>(items);
-        }
+        internal EffectAnnotationCollection(IList<EffectAnnotation> items) : base(items) { }
 
         /// <summary>
         /// The &lt;Annotation&gt; elements of a declared technique, pass or parameter.
@@ -165,11 +149,7 @@ namespace Microsoft.Xna.Framework.Graphics
         /// </summary>
         public EffectAnnotation this[string name]
         {
-            get { return this.items.Find(delegate(EffectAnnotation item) { return item.Name == name; }); }
+            get { return this.FirstOrDefault(item => item.Name == name); }
         }
-
-        public IEnumerator<EffectAnnotation> GetEnumerator() { return this.items.GetEnumerator(); }
-
-        IEnumerator IEnumerable.GetEnumerator() { return this.items.GetEnumerator(); }
     }
 }

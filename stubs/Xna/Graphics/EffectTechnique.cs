@@ -1,6 +1,6 @@
 // Stand-in of the XNA 3.1 API (EffectTechnique, EffectPass and their collections).
-using System.Collections;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 using System.Xml.Linq;
 
@@ -69,39 +69,13 @@ namespace Microsoft.Xna.Framework.Graphics
         }
     }
 
-    public sealed class EffectTechniqueCollection : IEnumerable<EffectTechnique>
+    public sealed class EffectTechniqueCollection : ReadOnlyCollection<EffectTechnique>
     {
-        private List<EffectTechnique> items;
-
-        internal EffectTechniqueCollection(EffectTechnique[] items)
-        {
-            this.items = new List<EffectTechnique>(items);
-        }
-
-        public int Count { get { return this.items.Count; } }
-
-        public EffectTechnique this[int index] { get { return this.items[index]; } }
-
-        public IEnumerator<EffectTechnique> GetEnumerator() { return this.items.GetEnumerator(); }
-
-        IEnumerator IEnumerable.GetEnumerator() { return this.items.GetEnumerator(); }
+        internal EffectTechniqueCollection(IList<EffectTechnique> items) : base(items) { }
     }
 
-    public sealed class EffectPassCollection : IEnumerable<EffectPass>
+    public sealed class EffectPassCollection : ReadOnlyCollection<EffectPass>
     {
-        private List<EffectPass> items;
-
-        internal EffectPassCollection(EffectPass[] items)
-        {
-            this.items = new List<EffectPass>(items);
-        }
-
-        public int Count { get { return this.items.Count; } }
-
-        public EffectPass this[int index] { get { return this.items[index]; } }
-
-        public IEnumerator<EffectPass> GetEnumerator() { return this.items.GetEnumerator(); }
-
-        IEnumerator IEnumerable.GetEnumerator() { return this.items.GetEnumerator(); }
+        internal EffectPassCollection(IList<EffectPass> items) : base(items) { }
     }
 }
