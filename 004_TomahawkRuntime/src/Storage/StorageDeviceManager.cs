@@ -100,14 +100,7 @@ namespace Tomahawk.Runtime.Storage
             // A device that went away is dropped and reported.
             if (this.device != null && !this.device.IsConnected)
             {
-                this.device = null;
-                StorageDeviceEventArgs args = new StorageDeviceEventArgs();
-                args.EventResponse = StorageDeviceSelectorEventResponse.Prompt;
-                if (this.DeviceDisconnected != null)
-                {
-                    this.DeviceDisconnected(this, args);
-                }
-                this.HandleResponse(args.EventResponse);
+                this.ReportNoDevice(this.DeviceDisconnected);
             }
 
             // Only one guide dialog can be open at a time.
@@ -146,14 +139,7 @@ namespace Tomahawk.Runtime.Storage
             }
             else
             {
-                this.device = null;
-                StorageDeviceEventArgs args = new StorageDeviceEventArgs();
-                args.EventResponse = StorageDeviceSelectorEventResponse.Prompt;
-                if (this.DeviceSelectorCanceled != null)
-                {
-                    this.DeviceSelectorCanceled(this, args);
-                }
-                this.HandleResponse(args.EventResponse);
+                this.ReportNoDevice(this.DeviceSelectorCanceled);
             }
         }
 
@@ -175,9 +161,21 @@ namespace Tomahawk.Runtime.Storage
             }
         }
 
-        private void HandleResponse(StorageDeviceSelectorEventResponse response)
+        /// <summary>
+        /// Drops the device and raises the event, whose handlers choose what happens next
+        /// (Prompt unless they say otherwise).
+        /// </summary>
+        private void ReportNoDevice(EventHandler<StorageDeviceEventArgs> handler)
         {
-            switch (response)
+            this.device = null;
+            StorageDeviceEventArgs args = new StorageDeviceEventArgs();
+            args.EventResponse = StorageDeviceSelectorEventResponse.Prompt;
+            if (handler != null)
+            {
+                handler(this, args);
+            }
+
+            switch (args.EventResponse)
             {
                 case StorageDeviceSelectorEventResponse.Force:
                     this.showSelector = true;

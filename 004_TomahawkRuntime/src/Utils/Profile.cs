@@ -1,31 +1,18 @@
-using System.Collections.Generic;
-
 namespace Tomahawk.Runtime.Utils
 {
     /// <summary>
-    /// A named profiling section. Get hands out one shared instance per name, so engine parts
-    /// can keep theirs in static fields.
+    /// A named profiling section that engine parts keep in static fields. Nothing is measured
+    /// yet, so a section keeps no state and Get needs no table of sections.
     /// </summary>
     public class Profile
     {
-        private static Dictionary<string, Profile> sections = new Dictionary<string, Profile>();
-
         private Profile()
         {
         }
 
         public static Profile Get(string section)
         {
-            lock (sections)
-            {
-                Profile profile;
-                if (!sections.TryGetValue(section, out profile))
-                {
-                    profile = new Profile();
-                    sections.Add(section, profile);
-                }
-                return profile;
-            }
+            return new Profile();
         }
     }
 }

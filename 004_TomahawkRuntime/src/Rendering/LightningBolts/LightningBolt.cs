@@ -248,9 +248,10 @@ namespace Tomahawk.Runtime.Rendering.LightningBolts
                     Segment segment = this.segments[i];
                     Vector3 direction = segment.end - segment.start;
                     float length = direction.Length();
+                    Vector3 across = this.Sideways(direction);
 
                     Vector3 joint = segment.start + direction * desc.SubdivisionFraction +
-                        this.Sideways(direction) * (RandomSigned() * deviation * length);
+                        across * (RandomSigned() * deviation * length);
 
                     this.segments[i] = new Segment(segment.start, joint, segment.width);
                     this.segments.Add(new Segment(joint, segment.end, segment.width));
@@ -258,7 +259,7 @@ namespace Tomahawk.Runtime.Rendering.LightningBolts
                     if (op == LightningSubdivisionOp.JitterAndFork)
                     {
                         Vector3 forkDirection = (segment.end - joint) +
-                            this.Sideways(direction) * (RandomSigned() * deviation * length);
+                            across * (RandomSigned() * deviation * length);
                         float forkLength = forkDirection.Length();
                         if (forkLength > 0)
                         {

@@ -261,8 +261,6 @@ namespace Tomahawk.Serialization.SerialBoost
                 {
                     foreach (Type argument in type.GetGenericArguments())
                         pending.Push(argument);
-                    if (!programAssemblies.Contains(type.Assembly))
-                        continue;
                 }
                 if (!programAssemblies.Contains(type.Assembly) || type.IsEnum ||
                     typeof(IXmlSerializable).IsAssignableFrom(type))
