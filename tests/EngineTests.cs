@@ -22,21 +22,29 @@ namespace Tests
 
         public StartedEngine()
         {
+            this.Output = RunOnConsole("help\nhelp help\nfrobnicate\n", () => RotoGame.Program.Main(new string[0]));
+        }
+
+        /// <summary>
+        /// Runs the code with the given text typed on standard input, and returns what it printed.
+        /// </summary>
+        internal static string RunOnConsole(string input, Action run)
+        {
             TextReader stdin = System.Console.In;
             TextWriter stdout = System.Console.Out;
             var output = new StringWriter();
-            System.Console.SetIn(new StringReader("help\nhelp help\nfrobnicate\n"));
+            System.Console.SetIn(new StringReader(input));
             System.Console.SetOut(output);
             try
             {
-                RotoGame.Program.Main(new string[0]);
+                run();
             }
             finally
             {
                 System.Console.SetIn(stdin);
                 System.Console.SetOut(stdout);
             }
-            this.Output = output.ToString();
+            return output.ToString();
         }
     }
 
@@ -81,8 +89,7 @@ namespace Tests
         [Fact]
         public void ArchetypeCreatesActorWithItsComponents()
         {
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
-            File.WriteAllText(file,
+            string file = UITests.WriteTemp(
                 "<Rotor xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\"><rotorWidth>2.5</rotorWidth>" +
                 "<Components xsi:type=\"XAudioEmitterComponent\"><AudioBank>sfx</AudioBank></Components>" +
                 "<Components xsi:type=\"XCollisionComponent\"><DescName>crate</DescName></Components></Rotor>");

@@ -41,7 +41,7 @@ namespace Tests
             var prepared = new List<SASMaterial>();
             RenderMaterialDelegate record = delegate(IRenderable source, SASMaterial material) { prepared.Add(material); };
             mesh.MeshModel.OnPrepareMaterial += record;
-            RenderingTests.Call("Draw");
+            RenderingTests.Call("Draw", RenderingTests.Time);
             mesh.MeshModel.OnPrepareMaterial -= record;
             return prepared;
         }

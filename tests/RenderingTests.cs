@@ -49,25 +49,25 @@ namespace Tests
         /// </summary>
         internal static RotorGameBoard CreateActor(string name, string component)
         {
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
-            File.WriteAllText(file, "<RotorGameBoard xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\">" + component + "</RotorGameBoard>");
+            string file = UITests.WriteTemp("<RotorGameBoard xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\">" + component + "</RotorGameBoard>");
             return (RotorGameBoard)XWorld.Instance.CreateObject(typeof(RotorGameBoard), name, file);
         }
 
-        private static readonly GameTime Time = new GameTime(TimeSpan.Zero, TimeSpan.FromSeconds(0.1), TimeSpan.FromSeconds(1), TimeSpan.FromSeconds(0.1), false);
+        internal static readonly GameTime Time = new GameTime(TimeSpan.Zero, TimeSpan.FromSeconds(0.1), TimeSpan.FromSeconds(1), TimeSpan.FromSeconds(0.1), false);
 
         /// <summary>
-        /// Runs the engine's own Update or Draw for one frame.
+        /// Runs one of the engine's own frame methods (Update, BeginDraw, Draw, EndDraw).
         /// </summary>
-        internal static void Call(string method)
+        internal static object Call(string method, params object[] args)
         {
-            typeof(Engine).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(GameTime) }, null)
-                .Invoke(Engine.Instance, new object[] { Time });
+            Type[] types = Array.ConvertAll(args, a => a.GetType());
+            return typeof(Engine).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, types, null)
+                .Invoke(Engine.Instance, args);
         }
 
         internal static void Frame()
         {
-            Call("Update");
+            Call("Update", Time);
         }
 
         private static void AssertNear(Vector3 expected, Vector3 actual)
@@ -191,7 +191,7 @@ namespace Tests
             RenderManager render = Engine.Instance.RenderManager;
             try
             {
-                Call("Draw");
+                Call("Draw", Time);
                 Assert.Equal(2, prepared.Count);
                 Assert.Same(shown.QuadModel, prepared[0]);
                 Assert.NotSame(other, prepared[1]);
@@ -208,7 +208,7 @@ namespace Tests
                 // An override material replaces every object's material.
                 prepared.Clear();
                 render.ObjectShaderOverride = other;
-                Call("Draw");
+                Call("Draw", Time);
                 Assert.Equal(new object[] { shown.QuadModel, other }, prepared);
             }
             finally
@@ -235,7 +235,7 @@ namespace Tests
             {
                 for (int i = 0; i < 4; i++)
                     Frame();
-                Call("Draw");
+                Call("Draw", Time);
 
                 // The first frame loads the system; in the three after it seven particles were due,
                 // and the ring of four keeps one slot free, so three are alive.
@@ -262,7 +262,7 @@ namespace Tests
             try
             {
                 Frame();
-                Call("Draw");
+                Call("Draw", Time);
 
                 SyncGroup group = scene.Timeline.groups[0];
                 object track = group.tracks[0];
@@ -281,8 +281,7 @@ namespace Tests
         [Fact]
         public void LightningBoltSplitsAndForksIntoCameraFacingQuads()
         {
-            string descriptor = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
-            File.WriteAllText(descriptor, "<LightningDescriptor><Topology>JitterAndFork</Topology>" +
+            string descriptor = UITests.WriteTemp("<LightningDescriptor><Topology>JitterAndFork</Topology>" +
                 "<JitterDeviation>0</JitterDeviation><Width>1</Width></LightningDescriptor>");
             XLightningBoltComponent bolts = CreateActor("J17Bolt",
                 "<Components xsi:type=\"XLightningBoltComponent\"><Emitters><Settings>" + descriptor + "</Settings>" +

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Threading;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
@@ -37,21 +36,13 @@ namespace Tests
         /// </summary>
         private static void Frame()
         {
-            Engine engine = Engine.Instance;
             var time = new GameTime(TimeSpan.Zero, TimeSpan.FromSeconds(0.05), TimeSpan.Zero, TimeSpan.FromSeconds(0.05), false);
-            Call(engine, "Update", time);
-            if ((bool)Call(engine, "BeginDraw"))
+            RenderingTests.Call("Update", time);
+            if ((bool)RenderingTests.Call("BeginDraw"))
             {
-                Call(engine, "Draw", time);
-                Call(engine, "EndDraw");
+                RenderingTests.Call("Draw", time);
+                RenderingTests.Call("EndDraw");
             }
-        }
-
-        private static object Call(Engine engine, string method, params object[] args)
-        {
-            Type[] types = Array.ConvertAll(args, a => a.GetType());
-            MethodInfo m = typeof(Engine).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, types, null);
-            return m.Invoke(engine, args);
         }
 
         private class MessageScreen : LoadingScreen
@@ -225,23 +216,11 @@ namespace Tests
         [Fact]
         public void CrashScreenReportsTheExceptionUntilEnter()
         {
-            TextReader stdin = System.Console.In;
-            TextWriter stdout = System.Console.Out;
-            var output = new StringWriter();
-            System.Console.SetIn(new StringReader("\n"));
-            System.Console.SetOut(output);
-            try
-            {
-                new CrashDebugGame(new InvalidOperationException("boom"), Engine.Instance.GraphicsDevice, Engine.Instance.Content).Run();
-            }
-            finally
-            {
-                System.Console.SetIn(stdin);
-                System.Console.SetOut(stdout);
-            }
+            string output = StartedEngine.RunOnConsole("\n",
+                () => new CrashDebugGame(new InvalidOperationException("boom"), Engine.Instance.GraphicsDevice, Engine.Instance.Content).Run());
 
-            Assert.Contains("**** CRASH ****", output.ToString());
-            Assert.Contains("boom", output.ToString());
+            Assert.Contains("**** CRASH ****", output);
+            Assert.Contains("boom", output);
         }
 
         [Fact]

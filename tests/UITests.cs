@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.Reflection;
 using System.Threading;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -38,8 +37,7 @@ namespace Tests
         private static void Frame(float seconds)
         {
             TimeSpan elapsed = TimeSpan.FromSeconds(seconds);
-            typeof(Engine).GetMethod("Update", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(GameTime) }, null)
-                .Invoke(Engine.Instance, new object[] { new GameTime(TimeSpan.Zero, elapsed, TimeSpan.Zero, elapsed, false) });
+            RenderingTests.Call("Update", new GameTime(TimeSpan.Zero, elapsed, TimeSpan.Zero, elapsed, false));
         }
 
         /// <summary>
@@ -61,15 +59,13 @@ namespace Tests
         /// </summary>
         internal static Curve WriteCurve(string name, float end)
         {
-            string folder = Path.Combine(AppContext.BaseDirectory, "Tomahawk.Content", "UITests");
-            Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, name + ".xnb"), "<Curve><Keys>" +
+            RenderingTests.WriteContent("Tomahawk.Content\\UITests\\" + name + ".xnb", "<Curve><Keys>" +
                 "<CurveKey><Position>0</Position><Value>0</Value></CurveKey>" +
                 "<CurveKey><Position>2</Position><Value>" + end + "</Value></CurveKey></Keys></Curve>");
             return Engine.Instance.CurrentGameState.ContentManager.Load<Curve>("Tomahawk.Content\\UITests\\" + name);
         }
 
-        private static string WriteTemp(string xml)
+        internal static string WriteTemp(string xml)
         {
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
             File.WriteAllText(file, xml);
@@ -109,9 +105,7 @@ namespace Tests
         [Fact]
         public void SceneFromArchetypeFocusesFirstButtonAndEnterPressesIt()
         {
-            TextReader stdin = System.Console.In;
-            System.Console.SetIn(new StringReader("\n"));
-            try
+            StartedEngine.RunOnConsole("\n", delegate
             {
                 XUIScene scene = CreateMenu("UITestMenu");
                 var play = (XUIButton)scene.GetControlByName("Play");
@@ -128,19 +122,13 @@ namespace Tests
                 PressEnter(0.01f);
 
                 Assert.Same(play, pressed);
-            }
-            finally
-            {
-                System.Console.SetIn(stdin);
-            }
+            });
         }
 
         [Fact]
         public void SceneIgnoresEnterWhileInactiveAndWithinItsActivationDelay()
         {
-            TextReader stdin = System.Console.In;
-            System.Console.SetIn(new StringReader("\n\n\n"));
-            try
+            StartedEngine.RunOnConsole("\n\n\n", delegate
             {
                 XUIScene scene = CreateMenu("UITestDelayedMenu");
                 var play = (XUIButton)scene.GetControlByName("Play");
@@ -158,11 +146,7 @@ namespace Tests
                 Frame(0.2f);
                 PressEnter(0.01f);
                 Assert.Equal(1, presses);
-            }
-            finally
-            {
-                System.Console.SetIn(stdin);
-            }
+            });
         }
 
         [Fact]
@@ -229,9 +213,7 @@ namespace Tests
         [Fact]
         public void KeyCountsAsPressedOnlyOnTheUpdateItGoesDown()
         {
-            TextReader stdin = System.Console.In;
-            System.Console.SetIn(new StringReader("a"));
-            try
+            StartedEngine.RunOnConsole("a", delegate
             {
                 var input = new InputManager();
                 NextKey(Keys.A);
@@ -246,11 +228,7 @@ namespace Tests
                 Keyboard.NextFrame();
                 input.Update(0.01f);
                 Assert.False(input.GetKeyboardIsDown(Keys.A));
-            }
-            finally
-            {
-                System.Console.SetIn(stdin);
-            }
+            });
         }
 
         [Fact]
