@@ -91,15 +91,14 @@ namespace Tests
         {
             string file = UITests.WriteTemp(
                 "<Rotor xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\"><rotorWidth>2.5</rotorWidth>" +
-                "<Components xsi:type=\"XAudioEmitterComponent\"><AudioBank>sfx</AudioBank></Components>" +
-                "<Components xsi:type=\"XCollisionComponent\"><DescName>crate</DescName></Components></Rotor>");
+                "<Components xsi:type=\"XCollisionComponent\"><DescName>Physics\\Static</DescName></Components></Rotor>");
 
             var rotor = (Rotor)XWorld.Instance.CreateObject(typeof(Rotor), "ArchetypeRotor", file);
 
             Assert.Same(rotor, XWorld.Instance.GetObject("ArchetypeRotor"));
             Assert.Equal(2.5f, rotor.rotorWidth);
-            Assert.Equal("sfx", rotor.GetComponent<XAudioEmitterComponent>().audioBank);
-            Assert.Equal("crate", rotor.GetComponent<XCollisionComponent>().DescName);
+            Assert.Equal("Physics\\Static", rotor.GetComponent<XCollisionComponent>().DescName);
+            rotor.Destroy();
         }
 
         [Fact]

@@ -14,6 +14,7 @@ using Tomahawk.Runtime.Rendering;
 using Tomahawk.Runtime.Rendering.Interfaces;
 using Tomahawk.Runtime.Rendering.LightningBolts;
 using Tomahawk.Runtime.Rendering.Materials;
+using Tomahawk.Runtime.Rendering.Particles;
 using Tomahawk.Runtime.Scene;
 using Tomahawk.Runtime.Timeline;
 using Xunit;
@@ -221,6 +222,26 @@ namespace Tests
         }
 
         [Fact]
+        public void CameraPositionAndDirectionParametersComeFromTheInverseOfTheView()
+        {
+            WriteContent(Folder + "Shaders\\Eye.xnb", "<Effect>" +
+                "<Parameter Name=\"Eye\" Semantic=\"POSITION\" Class=\"Vector\" Type=\"Single\" Columns=\"3\"><Annotation Name=\"Object\" String=\"Camera\" /></Parameter>" +
+                "<Parameter Name=\"Look\" Semantic=\"DIRECTION\" Class=\"Vector\" Type=\"Single\" Columns=\"3\"><Annotation Name=\"Object\" String=\"Camera\" /></Parameter></Effect>");
+            var shader = new SASEffect();
+            shader.Initialize(Folder + "Shaders\\Eye", Engine.Instance.CurrentGameState.ContentManager);
+            var camera = new Camera();
+            camera.LookAt(new Vector3(0, 10, 10), Vector3.Zero, Vector3.UnitY);
+
+            shader.Update(new SASRenderEnvironment { view = camera.ViewMatrix }, SASParameter.UpdateType.UpdatePerFrame);
+
+            Vector3 eye, look;
+            shader.Parameters["Eye"].GetVector3Value(out eye);
+            shader.Parameters["Look"].GetVector3Value(out look);
+            AssertNear(new Vector3(0, 10, 10), eye);
+            AssertNear(new Vector3(0, -(float)Math.Sqrt(0.5), -(float)Math.Sqrt(0.5)), look);
+        }
+
+        [Fact]
         public void ParticleEmitterFillsTheRingOfItsSystemAndDrawsItWithTheSettingsTechnique()
         {
             WriteContent(Folder + "Particles.xnb", "<ParticleSettingsCollection Name=\"fx\"><Collection Name=\"Sparks\">" +
@@ -244,6 +265,32 @@ namespace Tests
                 float time;
                 system.SasParticles.Effect.Parameters["CurrentTime"].GetFloatValue(out time);
                 Assert.Equal(0.3f, time, 4);
+            }
+            finally
+            {
+                emitter.Owner.Destroy();
+            }
+        }
+
+        [Fact]
+        public void ParticleEmitterOnAMovedActorStartsItsTrailAtTheActor()
+        {
+            WriteContent(Folder + "Trail.xnb", "<ParticleSettingsCollection Name=\"fx\"><Collection Name=\"Trail\">" +
+                "<MaxParticles>64</MaxParticles><Duration>10</Duration><TextureName>" + Folder + "Spark</TextureName></Collection></ParticleSettingsCollection>");
+            WriteContent(Folder + "Spark.xnb", "");
+            XParticleEmitterComponent emitter = CreateActor("J15Trail",
+                "<Components xsi:type=\"XParticleEmitterComponent\"><Emitters><Settings>" + Folder + "Trail@trail</Settings>" +
+                "<ParticlesPerSecond>200</ParticlesPerSecond><Source xsi:type=\"ParticleSourcePoint\" /><Enabled>true</Enabled></Emitters></Components>")
+                .GetComponent<XParticleEmitterComponent>();
+            emitter.Owner.SetLocation(new Vector3(5, 1, 0));
+            try
+            {
+                Frame();
+                Frame();
+
+                // The first frame loads the system; its first update (0.1 s at 200/s) emits 19, all at the actor and still.
+                ParticleVertex[] particles = emitter.emitters[0].ParticleSystem.Particles;
+                Assert.Equal(19, Array.FindAll(particles, p => p.Position == new Vector3(5, 1, 0) && p.Velocity == Vector3.Zero).Length);
             }
             finally
             {

@@ -14,6 +14,7 @@ using Tomahawk.Runtime.Networking.FileTransfer;
 using Tomahawk.Runtime.Player;
 using Tomahawk.Runtime.Storage;
 using Tomahawk.Runtime.Threading;
+using Tomahawk.Runtime.Timeline;
 using Tomahawk.Serialization;
 using Tomahawk.Serialization.SerialBoost;
 using Xunit;
@@ -88,6 +89,21 @@ namespace Tests
             Assert.Equal(new[] { "loaded" }, screen.Messages);
             Assert.NotEqual(Thread.CurrentThread.ManagedThreadId, loaderThread);
             Assert.Equal(target, Engine.Instance.TargetElapsedTime);
+        }
+
+        [Fact]
+        public void LoadingScreenReadsAndWritesItsControlsAndTimelineAsXml()
+        {
+            string file = UITests.WriteTemp("<LoadingScreen xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\">" +
+                "<Timeline><SyncGroup Name=\"intro\"><Tracks xsi:type=\"FloatTrack\" Name=\"level\" />" +
+                "<DirectorTrack xsi:type=\"PlayModeEvent\" /></SyncGroup></Timeline><Controls xsi:type=\"UIImage\" /></LoadingScreen>");
+
+            LoadingScreen.Deserialize<LoadingScreen>(file).Serialize<LoadingScreen>(file);
+            LoadingScreen back = LoadingScreen.Deserialize<LoadingScreen>(file);
+
+            Assert.IsType<UIImage>(Assert.Single(back.Controls));
+            Assert.IsType<FloatTrack>(Assert.Single(back.Timeline.groups[0].tracks));
+            Assert.IsType<PlayModeEvent>(Assert.Single(back.Timeline.groups[0].director));
         }
 
         private class Notes : ISerializable
@@ -176,8 +192,8 @@ namespace Tests
             players.SignInGuestPlayer(PlayerIndex.Three);
             PlayerManager.Player guest = players.LogedPlayers[PlayerIndex.Two];
 
-            Assert.Equal("Unnamed_One", players.DefaultPlayer.Name);
-            Assert.True(players.DefaultPlayer.IsGuest);
+            Assert.Equal("Player", players.DefaultPlayer.Name);
+            Assert.False(players.DefaultPlayer.IsGuest);
             Assert.Equal("Unnamed_Two", guest.Name);
             Assert.Equal(PlayerIndex.Three, guest.GamepadIndex);
             Assert.Same(players.DefaultPlayer, guest.HostPlayer);

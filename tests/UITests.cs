@@ -126,6 +126,24 @@ namespace Tests
         }
 
         [Fact]
+        public void TerminalDownArrowMovesTheFocusAlongTheDownLinkAndLoneEscTypesEscape()
+        {
+            StartedEngine.RunOnConsole("\x1b[B\x1b", delegate
+            {
+                XUIScene scene = CreateMenu("UITestArrowMenu");
+                var quit = (XUIButton)scene.ChildControls[1];
+                ((XUIButton)scene.GetControlByName("Play")).FocusReferences.Down = quit.UIName;
+
+                NextKey(Keys.Down);
+                Frame(0.01f);
+                Assert.True(quit.Focused);
+
+                Keyboard.NextFrame();
+                NextKey(Keys.Escape);
+            });
+        }
+
+        [Fact]
         public void SceneIgnoresEnterWhileInactiveAndWithinItsActivationDelay()
         {
             StartedEngine.RunOnConsole("\n\n\n", delegate
@@ -229,6 +247,29 @@ namespace Tests
                 input.Update(0.01f);
                 Assert.False(input.GetKeyboardIsDown(Keys.A));
             });
+        }
+
+        [Fact]
+        public void FreeCamBecomesTheActiveCameraOnlyWhenActivated()
+        {
+            var parameters = new FreeCamParameters { enabled = true };
+            FreeCamComponent.Register(Engine.Instance, ref parameters);
+            FreeCamComponent freeCam = FreeCamComponent.Instance;
+            try
+            {
+                freeCam.Activated = true;
+                Assert.True(freeCam.Activated);
+
+                Engine.Instance.CameraManager.SetActiveCamera("default");
+                freeCam.Enabled = false;
+                freeCam.Activated = false;
+                Assert.False(freeCam.Activated);
+            }
+            finally
+            {
+                Engine.Instance.CameraManager.SetActiveCamera("default");
+                Engine.Instance.Components.Remove(freeCam);
+            }
         }
 
         [Fact]

@@ -1,4 +1,6 @@
+using PhysicsStandIn;
 using Tomahawk.Runtime;
+using Tomahawk.Runtime.Physics.Interfaces;
 
 namespace RotoGame
 {
@@ -19,11 +21,13 @@ namespace RotoGame
         }
 
         /// <summary>
-        /// Activates the "default" camera, loads the start state, signs in one player without a
-        /// profile and enables storage once the engine has initialized.
+        /// Hands the physics engine to the engine; once the engine has initialized, activates the
+        /// "default" camera, loads the start state, signs in one player without a profile and
+        /// enables storage.
         /// </summary>
         public static void Main(string[] args)
         {
+            Engine.Instance.Services.AddService(typeof(IPhysicsService), new PhysicsService());
             Engine.Instance.OnAfterInitialize += delegate
             {
                 Engine.Instance.CameraManager.SetActiveCamera("default");

@@ -21,10 +21,10 @@ namespace Tomahawk.Runtime.Components
         public float RotationSpeed { get { return rotationSpeed; } set { rotationSpeed = value; } }
 
         /// <summary>
-        /// The setter ignores the assigned value and only switches the active camera to this one
-        /// while the component is disabled.
+        /// Setting true makes this camera the active one; setting false leaves the active camera as
+        /// it is.
         /// </summary>
-        public bool Activated { get { return Engine.Instance.CameraManager.ActiveCamera == Camera; } set { if (!Enabled) Engine.Instance.CameraManager.SetActiveCamera(label); } }
+        public bool Activated { get { return Engine.Instance.CameraManager.ActiveCamera == Camera; } set { if (value) Engine.Instance.CameraManager.SetActiveCamera(label); } }
 
         public static void Register(Game game, ref FreeCamParameters parameters)
         {

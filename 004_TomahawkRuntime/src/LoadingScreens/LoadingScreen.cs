@@ -465,22 +465,17 @@ namespace Tomahawk.Runtime.LoadingScreens
         {
             using (FileStream xmlFile = new FileStream(file, FileMode.Create, FileAccess.Write))
             {
-                XmlSerializer serializer = new XmlSerializer(typeof(T));
-                serializer.Serialize(xmlFile, this);
+                SerialBoost.Instance.Serialize(this).WriteTo(xmlFile);
             }
         }
         /// <summary>
-        /// The file must hold XML for type T. The XmlSerializer handles the public fields marked
-        /// above and skips the XmlIgnore properties.
+        /// The file must hold XML for type T. SerialBoost handles the public fields marked above,
+        /// with the program's subclasses of their controls, tracks and events, and skips the
+        /// XmlIgnore properties.
         /// </summary>
         public static T Deserialize<T>(String file) where T : LoadingScreen
         {
-            using (FileStream xmlFile = new FileStream(file, FileMode.Open, FileAccess.Read))
-            {
-                XmlSerializer serializer = new XmlSerializer(typeof(T));
-                object data = serializer.Deserialize(xmlFile);
-                return (T)data;
-            }
+            return (T)SerialBoost.Instance.Deserialize(typeof(T), file);
         }
 
 

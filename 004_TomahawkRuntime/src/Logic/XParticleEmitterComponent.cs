@@ -260,9 +260,9 @@ namespace Tomahawk.Runtime.Logic
 
             for (int i = 0; i < emitters.Count; i++)
             {
-                // Starts each trail at the node position so the first frame does not compute a
-                // jump from the origin.
-                emitters[i].PreviousPosition = this.SceneNode.Position;
+                // Starts each trail at the node's world position so the first frame does not
+                // compute a jump from the origin.
+                emitters[i].PreviousPosition = this.SceneNode.WorldMatrix.Translation;
             }
         }
 

@@ -99,7 +99,7 @@ namespace Tomahawk.Runtime.Player
         {
             bool result = false;
             
-            // Only gamers already signed in on that pad are matched; nobody is signed in here.
+            // Only gamers already signed in on that pad are matched.
             foreach (SignedInGamer gamer in Gamer.SignedInGamers)
             {
                 if (gamer.PlayerIndex == gamePadIndex)

@@ -9,7 +9,7 @@ namespace Microsoft.Xna.Framework.GamerServices
     /// </summary>
     public abstract class Gamer
     {
-        private static SignedInGamerCollection signedInGamers = new SignedInGamerCollection(new List<SignedInGamer>());
+        private static SignedInGamerCollection signedInGamers = new SignedInGamerCollection(new List<SignedInGamer> { new SignedInGamer("Player", PlayerIndex.One) });
 
         internal Gamer(string gamertag)
         {
@@ -19,7 +19,7 @@ namespace Microsoft.Xna.Framework.GamerServices
         public string Gamertag { get; private set; }
 
         /// <summary>
-        /// The gamers signed in on this machine; nobody signs in to the stand-in.
+        /// The gamers signed in on this machine: one offline profile, on controller One.
         /// </summary>
         public static SignedInGamerCollection SignedInGamers { get { return signedInGamers; } }
     }

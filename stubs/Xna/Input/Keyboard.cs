@@ -32,7 +32,8 @@ namespace Microsoft.Xna.Framework.Input
     /// <summary>
     /// Reports the characters typed on standard input as key presses (US layout): each character
     /// holds its key (with LeftShift for capitals and shifted symbols) down for one frame, followed
-    /// by a frame with no key down. Characters without a key are skipped.
+    /// by a frame with no key down. The terminal's arrow keys (ESC [ A, B, C, D) type Up, Down, Right
+    /// and Left, and a lone ESC types Escape. Characters without a key are skipped.
     /// </summary>
     public static class Keyboard
     {
@@ -44,6 +45,9 @@ namespace Microsoft.Xna.Framework.Input
             Keys.OemMinus, Keys.OemPlus, Keys.OemOpenBrackets, Keys.OemCloseBrackets, Keys.OemSemicolon,
             Keys.OemQuotes, Keys.OemComma, Keys.OemPeriod, Keys.OemQuestion, Keys.OemPipe, Keys.OemTilde
         };
+        private static readonly Keys[] ArrowKeys = { Keys.Up, Keys.Down, Keys.Right, Keys.Left };
+        private static readonly ConsoleKey[] TerminalArrows = { ConsoleKey.UpArrow, ConsoleKey.DownArrow, ConsoleKey.RightArrow, ConsoleKey.LeftArrow };
+        private static readonly TextReader terminal = Console.IsInputRedirected ? null : Console.In;
 
         private static readonly object sync = new object();
         private static TextReader source;
@@ -106,12 +110,14 @@ namespace Microsoft.Xna.Framework.Input
 
             Thread reader = new Thread(delegate()
             {
-                int c;
-                while ((c = input.Read()) >= 0)
+                char[] buffer = new char[256];
+                int count;
+                while ((count = input == terminal ? ReadTerminalKey(buffer) : input.Read(buffer, 0, buffer.Length)) > 0)
                 {
                     lock (sync)
                     {
-                        queue.Enqueue((char)c);
+                        for (int i = 0; i < count; i++)
+                            queue.Enqueue(buffer[i]);
                     }
                 }
                 lock (sync)
@@ -126,7 +132,26 @@ namespace Microsoft.Xna.Framework.Input
         }
 
         /// <summary>
-        /// The keys a character is typed with, or null when no key types it.
+        /// Reads one key from the terminal as the characters a pipe would carry: Enter as a line end,
+        /// the arrows as their ESC [ sequences; Ctrl+D ends the input.
+        /// </summary>
+        private static int ReadTerminalKey(char[] buffer)
+        {
+            ConsoleKeyInfo key = Console.ReadKey(true);
+            int arrow = Array.IndexOf(TerminalArrows, key.Key);
+            if (arrow >= 0)
+            {
+                "\x1b[".CopyTo(0, buffer, 0, 2);
+                buffer[2] = "ABCD"[arrow];
+                return 3;
+            }
+            buffer[0] = key.Key == ConsoleKey.Enter ? '\n' : key.KeyChar;
+            return key.KeyChar == '\x04' ? 0 : 1;
+        }
+
+        /// <summary>
+        /// The keys a character is typed with (reading the rest of an arrow key's sequence), or null
+        /// when no key types it.
         /// </summary>
         private static Keys[] ToKeys(char c)
         {
@@ -142,6 +167,13 @@ namespace Microsoft.Xna.Framework.Input
                 case '\n': return new Keys[] { Keys.Enter };
                 case '\t': return new Keys[] { Keys.Tab };
                 case '\b': return new Keys[] { Keys.Back };
+                case '\x1b':
+                    int arrow = (pending.Count >= 2 && pending.Peek() == '[') ? "ABCD".IndexOf(pending.ToArray()[1]) : -1;
+                    if (arrow < 0)
+                        return new Keys[] { Keys.Escape };
+                    pending.Dequeue();
+                    pending.Dequeue();
+                    return new Keys[] { ArrowKeys[arrow] };
             }
 
             int index = PlainSymbols.IndexOf(c);

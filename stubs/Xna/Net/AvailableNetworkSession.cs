@@ -6,10 +6,13 @@ using System.Collections.ObjectModel;
 namespace Microsoft.Xna.Framework.Net
 {
     /// <summary>
-    /// A session found by a search.
+    /// A session found by a search: where its host listens, and who searched for it.
     /// </summary>
     public sealed class AvailableNetworkSession
     {
+        internal int port;
+        internal string hostGamertag;
+        internal string localGamertag;
     }
 
     public sealed class AvailableNetworkSessionCollection : ReadOnlyCollection<AvailableNetworkSession>, IDisposable
@@ -48,11 +51,21 @@ namespace Microsoft.Xna.Framework.Net
 
     public class GamerJoinedEventArgs : EventArgs
     {
+        internal GamerJoinedEventArgs(NetworkGamer gamer)
+        {
+            this.Gamer = gamer;
+        }
+
         public NetworkGamer Gamer { get; private set; }
     }
 
     public class GamerLeftEventArgs : EventArgs
     {
+        internal GamerLeftEventArgs(NetworkGamer gamer)
+        {
+            this.Gamer = gamer;
+        }
+
         public NetworkGamer Gamer { get; private set; }
     }
 
@@ -63,6 +76,11 @@ namespace Microsoft.Xna.Framework.Net
 
     public class NetworkSessionEndedEventArgs : EventArgs
     {
+        internal NetworkSessionEndedEventArgs(NetworkSessionEndReason endReason)
+        {
+            this.EndReason = endReason;
+        }
+
         public NetworkSessionEndReason EndReason { get; private set; }
     }
 }

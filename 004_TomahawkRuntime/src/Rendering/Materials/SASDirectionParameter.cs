@@ -65,9 +65,10 @@ namespace Tomahawk.Runtime.Rendering.Materials
                     break;
 
                 case SASTarget.TargetType.Camera:
-                    // Uses the forward vector of the view matrix as stored in the environment,
-                    // with no inversion here.
-                    Vector3 value = environment.view.Forward;
+                    // The forward vector of the inverse of the view, the camera's own transform.
+                    Matrix viewInverse;
+                    Matrix.Invert(ref environment.view, out viewInverse);
+                    Vector3 value = viewInverse.Forward;
 
                     SetVector3Value(ref value);
                     break;

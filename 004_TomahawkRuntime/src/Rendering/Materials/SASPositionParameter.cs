@@ -67,9 +67,10 @@ namespace Tomahawk.Runtime.Rendering.Materials
                     break;
 
                 case SASTarget.TargetType.Camera:
-                    // Taken straight from the translation row of the view matrix as stored in the
-                    // environment, with no inversion here.
-                    Vector3 value = environment.view.Translation;
+                    // The translation row of the inverse of the view, the camera's own transform.
+                    Matrix viewInverse;
+                    Matrix.Invert(ref environment.view, out viewInverse);
+                    Vector3 value = viewInverse.Translation;
 
                     SetVector3Value(ref value);
                     break;
