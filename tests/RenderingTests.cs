@@ -232,7 +232,9 @@ namespace Tests
             var camera = new Camera();
             camera.LookAt(new Vector3(0, 10, 10), Vector3.Zero, Vector3.UnitY);
 
-            shader.Update(new SASRenderEnvironment { view = camera.ViewMatrix }, SASParameter.UpdateType.UpdatePerFrame);
+            var environment = new SASRenderEnvironment { view = camera.ViewMatrix };
+            environment.cache.ResetAll();
+            shader.Update(environment, SASParameter.UpdateType.UpdatePerFrame);
 
             Vector3 eye, look;
             shader.Parameters["Eye"].GetVector3Value(out eye);

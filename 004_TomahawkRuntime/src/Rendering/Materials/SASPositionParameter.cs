@@ -67,10 +67,14 @@ namespace Tomahawk.Runtime.Rendering.Materials
                     break;
 
                 case SASTarget.TargetType.Camera:
-                    // The translation row of the inverse of the view, the camera's own transform.
-                    Matrix viewInverse;
-                    Matrix.Invert(ref environment.view, out viewInverse);
-                    Vector3 value = viewInverse.Translation;
+                    // The translation row of the inverse of the view, the camera's own transform,
+                    // shared with the VIEWINVERSE parameters through the per-frame cache.
+                    if (environment.cache.viewInverse.dirty)
+                    {
+                        Matrix.Invert(ref environment.view, out environment.cache.viewInverse.matrix);
+                        environment.cache.viewInverse.dirty = false;
+                    }
+                    Vector3 value = environment.cache.viewInverse.matrix.Translation;
 
                     SetVector3Value(ref value);
                     break;
