@@ -96,6 +96,7 @@ namespace Microsoft.Xna.Framework.Graphics
     public enum SpriteSortMode
     {
         Deferred = 0,
+        Immediate = 1,
     }
 
     public enum SaveStateMode

@@ -21,15 +21,16 @@ namespace Tomahawk.Runtime.Canvas.Sprite
                 e = Engine.Instance.CanvasManager.GetEffectAssignedToChannel(batch.spriteEffect);
 
                 // One Begin/End pair per batch, so each channel's effect covers only its own
-                // sprites. Deferred mode keeps the depth-sorted order.
-                spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.None);
+                // sprites. Deferred and Immediate modes both keep the depth-sorted order; Immediate
+                // sets the device state at Begin, so the channel effect applied after it is kept.
+                spriteBatch.Begin(SpriteBlendMode.AlphaBlend, e != null ? SpriteSortMode.Immediate : SpriteSortMode.Deferred, SaveStateMode.None);
                 if (e != null) e.Begin();
                 foreach (Sprite sprite in batch.sprites) {                    
                     if (sprite.Visible)
                         sprite.Render(this.spriteBatch);
                 }
                 spriteBatch.End();
-                // With Deferred mode the sprites are drawn inside spriteBatch.End, so the effect
+                // Sprites may still be flushed inside spriteBatch.End, so the effect
                 // is ended only after that.
                 if (e != null) e.End();
             }
