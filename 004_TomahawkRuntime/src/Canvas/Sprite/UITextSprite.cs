@@ -19,7 +19,7 @@ namespace Tomahawk.Runtime.Canvas.Sprite
         Vector2 measuredSize;
         /// <summary>
         /// Measured size is used for centered and right alignment; text set before the font loads
-        /// keeps the old measurement until it is set again.
+        /// is measured when the font loads.
         /// </summary>
         public void SetText(String text)
         {
@@ -54,6 +54,8 @@ namespace Tomahawk.Runtime.Canvas.Sprite
             // Characters missing from the font draw as '*' instead of throwing during measure or
             // draw.
             font.DefaultCharacter = '*';
+            if (text != null)
+                measuredSize = font.MeasureString(text);
             return true;
         }
 
