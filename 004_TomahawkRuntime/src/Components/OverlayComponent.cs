@@ -122,7 +122,7 @@ namespace Tomahawk.Runtime.Components
             midLines[2] = new VertexPositionColor(Vector3.Transform(size * Vector3.Forward, worldMatrix), Color.Blue);
             midLines[3] = new VertexPositionColor(Vector3.Transform(size * Vector3.Backward, worldMatrix), Color.Blue);
 
-            basicEffect.World = worldMatrix;
+            basicEffect.World = Matrix.Identity;
             // This needs an active camera on the engine's CameraManager.
             basicEffect.View = Engine.Instance.CameraManager.ActiveCamera.ViewMatrix;
             basicEffect.Projection = Engine.Instance.CameraManager.ActiveCamera.ProjectionMatrix;
