@@ -114,7 +114,7 @@ namespace Tomahawk.Runtime.Debug {
             string fitString = wholeString;
 
             while(fitString.Length > 0) {
-                while (font.MeasureString(fitString).X > Engine.Instance.Window.ClientBounds.Width) {
+                while (fitString.Length > 1 && font.MeasureString(fitString).X > Engine.Instance.Window.ClientBounds.Width) {
                     fitString = fitString.Substring(0, fitString.Length - 1);
                 }
                 WriteLine(fitString, color);
