@@ -442,6 +442,8 @@ namespace Tomahawk.Runtime
             device.RenderState.DepthBufferEnable = true;
             device.RenderState.DepthBufferFunction = CompareFunction.LessEqual;
             device.RenderState.DepthBufferWriteEnable = true;
+            if (rtShadowMap == null)
+                SetupShadowMap(device);
             device.SetRenderTarget(0,rtShadowMap);
             graphicsDeviceManager.GraphicsDevice.Clear(Color.White);
             device.SetRenderTarget(0,null);
@@ -675,7 +677,8 @@ namespace Tomahawk.Runtime
 
         public void ShowSendMessage(string MsgText)
         {
-            Guide.ShowComposeMessage(playerManager.DefaultPlayer.GamepadIndex, MsgText, null);
+            PlayerIndex idx = playerManager.DefaultPlayer != null ? playerManager.DefaultPlayer.GamepadIndex : PlayerIndex.One;
+            Guide.ShowComposeMessage(idx, MsgText, null);
         }
 		#endregion
         #endregion
