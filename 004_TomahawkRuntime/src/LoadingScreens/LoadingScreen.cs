@@ -446,11 +446,26 @@ namespace Tomahawk.Runtime.LoadingScreens
         private void DoLoading()
         {
             targetElapsedTime = Engine.Instance.TargetElapsedTime;
-            Engine.Instance.TargetElapsedTime = TimeSpan.FromSeconds(0.1);
+            try
+            {
+                Engine.Instance.TargetElapsedTime = TimeSpan.FromSeconds(0.1);
 
-            ConsoleComponent.WriteLine("**********************************************************", Xna_Graphics.Color.Orange, true);
-            ConsoleComponent.WriteLine("START LOADING", Xna_Graphics.Color.Orange, true);
-            loadingDelegate();
+                ConsoleComponent.WriteLine("**********************************************************", Xna_Graphics.Color.Orange, true);
+                ConsoleComponent.WriteLine("START LOADING", Xna_Graphics.Color.Orange, true);
+                loadingDelegate();
+            }
+            catch (ThreadAbortException)
+            {
+                throw;
+            }
+            catch (Exception e)
+            {
+                ConsoleComponent.WriteLine("LOADING FAILED: " + e.Message, Xna_Graphics.Color.Red, true);
+            }
+            finally
+            {
+                Engine.Instance.TargetElapsedTime = targetElapsedTime;
+            }
             // loadingDone is written under the instance lock so the update side sees the change.
             lock (this)
             {
@@ -458,7 +473,6 @@ namespace Tomahawk.Runtime.LoadingScreens
             }
             ConsoleComponent.WriteLine("END LOADING", Xna_Graphics.Color.Orange, true);
             ConsoleComponent.WriteLine("**********************************************************", Xna_Graphics.Color.Orange, true);
-            Engine.Instance.TargetElapsedTime = targetElapsedTime;
         }
 
         public void Serialize<T>(String file) where T : LoadingScreen
@@ -480,7 +494,7 @@ namespace Tomahawk.Runtime.LoadingScreens
 
 
         /// <summary>
-        /// Aborts the worker if one was started. It does not clear ActiveScreen.
+        /// Aborts the worker if one was started, and clears ActiveScreen if this screen is the active one.
         /// </summary>
         public void Dispose()
         {
@@ -488,6 +502,11 @@ namespace Tomahawk.Runtime.LoadingScreens
             {
                 if (thread != null)
                     thread.Abort();
+            }
+            lock (activeScreenLock)
+            {
+                if (activeScreen == this)
+                    activeScreen = null;
             }
         }
     }
