@@ -440,12 +440,12 @@ namespace Tomahawk.Runtime.Logic.UI.Components
         }
 
         /// <summary>
-        /// Throws when no sprite was created, such as after Destroy or with a style that has no
-        /// font.
+        /// Returns false when no sprite was created, such as after Destroy or with a style that has
+        /// no font.
         /// </summary>
         public bool IsValid()
         {
-            return sprites[0] != null;
+            return sprites.Count > 0 && sprites[0] != null;
         }
 
         public void Destroy()
@@ -522,7 +522,7 @@ namespace Tomahawk.Runtime.Logic.UI.Components
         }
 
         /// <summary>
-        /// Like IsValid, this throws on an empty sprite list.
+        /// This throws on an empty sprite list.
         /// </summary>
         public SpriteFont GetFont()
         {
