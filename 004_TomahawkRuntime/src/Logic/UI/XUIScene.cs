@@ -132,11 +132,16 @@ namespace Tomahawk.Runtime.Logic.UI
         }
 
         /// <summary>
-        /// Removes only the control's own key; names of its descendants stay in the index.
+        /// Removes the control's own key and the keys of all its descendants from the index.
         /// </summary>
         private void removeFromControlDictionary(XUIControl control)
         {
             controlDictionary.Remove(control.UIName);
+
+            foreach (XUIControl child in control.ChildControls)
+            {
+                removeFromControlDictionary(child);
+            }
         }
 
         /// <summary>
