@@ -77,7 +77,8 @@ namespace Tomahawk.Runtime.Networking.FileTransfer
                 string type = reader.GetAttribute("type");
                 Type t = AssemblyIndexer.Instance.GetTypeFromAssemblies(type);
                 XmlSerializer serial = new XmlSerializer(t);
-                reader.ReadToDescendant(t.Name);
+                reader.ReadStartElement();
+                reader.MoveToContent();
                 FileData = serial.Deserialize(reader);
                 reader.ReadEndElement();
                 reader.ReadEndElement();
