@@ -386,7 +386,7 @@ namespace Tomahawk.Runtime.Networking.FileTransfer
 
 			// The compressed result is sent by sendFileChunk over later update ticks, so it must
 			// stay unchanged until objectOver.
-			compressedObjectBuffer = inStream.GetBuffer();
+			compressedObjectBuffer = inStream.ToArray();
 
 			// using a buffer, we need to send over the compressed object one chunk at a time. we do so from a while loop, sending a next chunk of size chunkSize within sendInterval.
 			compressedObjectBufferPosition = 0;
@@ -733,6 +733,11 @@ namespace Tomahawk.Runtime.Networking.FileTransfer
 		{
 			base.OnGameEnded(e);
 
+			// The host ends the game right after its last chunk, so chunks that came with the end
+			// are read before the session is disposed.
+			while (currentFileTransferState == FileTransferStates.WaitingForWantedFiles && currentNetSession.LocalGamers[0].IsDataAvailable)
+				OnUpdateReceive(0);
+
 			changeFileTransferState(FileTransferStates.Finished);
 
 			if (OnTransferFinished != null)
@@ -827,10 +832,12 @@ namespace Tomahawk.Runtime.Networking.FileTransfer
 		{
 			remoteWantedFiles = remoteWatedFileList;
 
-			// The state is not changed here, so this side stays in its waiting state.
+			// The host finishes here, and the client stays in its waiting state for the host's file list.
 			if (remoteWatedFileList.Files.Count == 0)
 			{
 				ConsoleComponent.WriteLine("The other party want none of our files", Color.White);
+				if (currentNetSession.IsHost)
+					changeFileTransferState(FileTransferStates.Finishing);
 				return; // idle, wait for host to decide to both stop
 			}
 			else
