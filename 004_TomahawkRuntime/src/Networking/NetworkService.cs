@@ -139,7 +139,7 @@ namespace Tomahawk.Runtime.Networking
             switch (newState)
             {
                 // Entering the lobby adopts the session and hooks its events. GameEnded also
-                // re-enters InLobby, so handlers get added again and then fire more than once.
+                // re-enters InLobby; the events are then not hooked a second time.
                 case NetServiceStates.InLobby:
                     {
                         //Assigns the current Session to CreatedSession or Joined one.
@@ -151,6 +151,8 @@ namespace Tomahawk.Runtime.Networking
                         if (joinedNetSession != null)
                             currentNetSession = joinedNetSession;
 
+                        if (currentState != NetServiceStates.Playing && currentState != NetServiceStates.Starting)
+                        {
                         //Callbacks
                         currentNetSession.GameStarted += new EventHandler<GameStartedEventArgs>(currentNetSession_GameStarted);
                         currentNetSession.SessionEnded += new EventHandler<NetworkSessionEndedEventArgs>(currentNetSession_SessionEnded);
@@ -161,6 +163,7 @@ namespace Tomahawk.Runtime.Networking
 
                         //Execute evnt on the derived Network Service
                         OnSessionCreated();
+                        }
                         break;
                     }
                 case NetServiceStates.Playing:
@@ -180,7 +183,7 @@ namespace Tomahawk.Runtime.Networking
 
         #region Network Session Events
         /// <summary>
-        /// Re-entering InLobby also re-runs OnSessionCreated.
+        /// Re-entering InLobby does not re-run OnSessionCreated.
         /// </summary>
         void currentNetSession_GameEnded(object sender, GameEndedEventArgs e)
         {
