@@ -155,7 +155,7 @@ namespace Tomahawk.Runtime.Rendering
 			Vector2 point2d = Vector2.Zero;
 
 			point2d.X = result.X * halfViewportWidth + halfViewportWidth;
-			point2d.Y = result.Y * halfViewportHeight + halfViewportHeight;
+			point2d.Y = -result.Y * halfViewportHeight + halfViewportHeight;
 
 			return point2d;
 		}
@@ -174,7 +174,11 @@ namespace Tomahawk.Runtime.Rendering
 			Matrix projInv;
 			Matrix.Invert(ref projMatrix, out projInv);
 
-			Vector4 result = Vector4.Transform(point, projInv * viewInv);
+			float halfViewportWidth = Engine.Instance.GraphicsDevice.PresentationParameters.BackBufferWidth * 0.5f;
+			float halfViewportHeight = Engine.Instance.GraphicsDevice.PresentationParameters.BackBufferHeight * 0.5f;
+			Vector2 ndc = new Vector2((point.X - halfViewportWidth) / halfViewportWidth, (halfViewportHeight - point.Y) / halfViewportHeight);
+
+			Vector4 result = Vector4.Transform(ndc, projInv * viewInv);
 
 			if (result.W != 0.0f)
 			{
