@@ -365,6 +365,9 @@ namespace Tomahawk.Runtime.Rendering.Materials
                     return SASParameter.SASParameterType.SASString;
 
                 case EffectParameterType.Texture:
+                case EffectParameterType.Texture2D:
+                case EffectParameterType.Texture3D:
+                case EffectParameterType.TextureCube:
                     return SASParameter.SASParameterType.SASTexture;
                 }
             }
