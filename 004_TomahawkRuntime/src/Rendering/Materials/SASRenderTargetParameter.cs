@@ -33,6 +33,7 @@ namespace Tomahawk.Runtime.Rendering.Materials
         protected SurfaceFormat surfaceFormat = SurfaceFormat.Color;
         protected Vector2 viewportRatio = new Vector2(1, 1);
         protected Vector2 dimensions = new Vector2(128, 128);
+        protected bool useDimensions = false;
         protected int mipLevels = 1;
 
         // internal access and method to create the render target object
@@ -61,6 +62,7 @@ namespace Tomahawk.Runtime.Rendering.Materials
                 else if (string.Compare(annotation.Name, "DIMENSIONS", true) == 0)
                 {
                     dimensions = annotation.GetValueVector2();
+                    useDimensions = true;
                 }
                 else if (string.Compare(annotation.Name, "FORMAT", true) == 0)
                 {
@@ -79,7 +81,8 @@ namespace Tomahawk.Runtime.Rendering.Materials
         }
 
         /// <summary>
-        /// Size is the current viewport scaled by viewportRatio, so 1280x720 with ratio (0.25,
+        /// Size is the DIMENSIONS annotation if given, else the current viewport scaled by
+        /// viewportRatio, so 1280x720 with ratio (0.25,
         /// 0.25) gives 320x180. The multisample settings follow the back buffer.
         /// </summary>
         internal bool LoadRenderTarget(GraphicsDevice gd)
@@ -91,7 +94,9 @@ namespace Tomahawk.Runtime.Rendering.Materials
             // resource work.
             lock (Engine.ResourceLock)
             {
-                renderTarget = new RenderTarget2D(gd, (int)(gd.Viewport.Width * viewportRatio.X), (int)(gd.Viewport.Height * viewportRatio.Y), mipLevels, surfaceFormat, gd.PresentationParameters.MultiSampleType, gd.PresentationParameters.MultiSampleQuality);
+                int width = useDimensions ? (int)dimensions.X : (int)(gd.Viewport.Width * viewportRatio.X);
+                int height = useDimensions ? (int)dimensions.Y : (int)(gd.Viewport.Height * viewportRatio.Y);
+                renderTarget = new RenderTarget2D(gd, width, height, mipLevels, surfaceFormat, gd.PresentationParameters.MultiSampleType, gd.PresentationParameters.MultiSampleQuality);
             }
 
             return (renderTarget != null);
