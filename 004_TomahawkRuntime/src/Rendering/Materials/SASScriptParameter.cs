@@ -74,6 +74,14 @@ namespace Tomahawk.Runtime.Rendering.Materials
                     {
                         scriptOrder = SASScriptParameter.ScriptOrderType.Standard;
                     }
+                    else if (string.Compare(value, "PREPROCESS", true) == 0)
+                    {
+                        scriptOrder = SASScriptParameter.ScriptOrderType.Preprocess;
+                    }
+                    else if (string.Compare(value, "POSTPROCESS", true) == 0)
+                    {
+                        scriptOrder = SASScriptParameter.ScriptOrderType.Postprocess;
+                    }
                 }
                 else if (string.Compare(name, "SCRIPTOUTPUT", true) == 0)
                 {
