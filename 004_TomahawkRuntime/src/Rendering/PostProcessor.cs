@@ -128,7 +128,7 @@ namespace Tomahawk.Runtime.Rendering
                 effectBegin(shader);
             }
             shader.Begin();
-            spriteBatch.Begin(SpriteBlendMode.None, SpriteSortMode.Deferred, SaveStateMode.SaveState);
+            spriteBatch.Begin(SpriteBlendMode.None, SpriteSortMode.Immediate, SaveStateMode.SaveState);
 
             foreach (EffectPass pass in shader.CurrentTechnique.Passes)
             {
