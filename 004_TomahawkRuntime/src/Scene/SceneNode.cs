@@ -600,6 +600,7 @@ namespace Tomahawk.Runtime.Scene
             parentSceneNode.removeChildSceneNode(this);
 			parentSceneNode = sceneNode;
 			parentSceneNode.addChildSceneNode(this);
+			dirtyPosition = true;
 		}
 
 		#endregion
