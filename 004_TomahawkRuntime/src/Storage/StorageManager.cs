@@ -228,23 +228,25 @@ namespace Tomahawk.Runtime.Storage
                         if (SaveDisabled.HasValue && !SaveDisabled.Value)
                         {
                             // Open a storage container
-                            StorageContainer container = deviceManager.Device.OpenContainer(folderName);
+                            using (StorageContainer container = deviceManager.Device.OpenContainer(folderName))
+                            {
+                                // Create a path to our file.
+                                string filename = Path.Combine(container.Path, destinationFileName);
 
-                            // Create a path to our file.
-                            string filename = Path.Combine(container.Path, destinationFileName);
+                                // Open the file
+                                using (FileStream stream = File.Open(filename, FileMode.Create, FileAccess.Write))
+                                {
+                                    // save
+                                    saveObject.WriteToFile(stream);
 
-                            // Open the file
-                            FileStream stream = File.Open(filename, FileMode.Create, FileAccess.Write);
+                                    ConsoleComponent.WriteLine("Object succesfully save to file: " + filename, Color.White);
 
-                            // save
-                            saveObject.WriteToFile(stream);
+                                    // make sure nothing is using the file
+                                    stream.Close();
+                                }
 
-                            ConsoleComponent.WriteLine("Object succesfully save to file: " + filename, Color.White);
-
-                            // make sure nothing is using the file
-                            stream.Close();
-
-                            container.Dispose();
+                                container.Dispose();
+                            }
                         }
                     }
                 }
@@ -321,27 +323,31 @@ namespace Tomahawk.Runtime.Storage
                         try
                         {
                             // Open a storage container
-                            StorageContainer container = deviceManager.Device.OpenContainer(folderName);
+                            using (StorageContainer container = deviceManager.Device.OpenContainer(folderName))
+                            {
+                                // Create a path to our file.
+                                string filename = Path.Combine(container.Path, destinationFileName);
 
-                            // Create a path to our file.
-                            string filename = Path.Combine(container.Path, destinationFileName);
+                                // Open the file
+                                using (FileStream stream = File.Open(filename, FileMode.Create, FileAccess.Write))
+                                {
+                                    // save
+                                    using (MemoryStream memStream = SerialBoost.Instance.Serialize(saveObject))
+                                    {
+                                        stream.Write(memStream.GetBuffer(), 0, (int)memStream.Length);
 
-                            // Open the file
-                            FileStream stream = File.Open(filename, FileMode.Create, FileAccess.Write);
+                                        ConsoleComponent.WriteLine("Object succesfully save to file: " +
+                                            filename, Color.White);
 
-                            // save
-                            MemoryStream memStream = SerialBoost.Instance.Serialize(saveObject);
-                            stream.Write(memStream.GetBuffer(), 0, (int)memStream.Length);
+                                        memStream.Close();
+                                    }
 
-                            ConsoleComponent.WriteLine("Object succesfully save to file: " +
-                                filename, Color.White);
+                                    // make sure nothing is using the file
+                                    stream.Close();
+                                }
 
-                            memStream.Close();
-
-                            // make sure nothing is using the file
-                            stream.Close();
-
-                            container.Dispose();
+                                container.Dispose();
+                            }
                         }
                         catch (Exception e)
                         {
@@ -377,27 +383,29 @@ namespace Tomahawk.Runtime.Storage
                         if (SaveDisabled.HasValue && !SaveDisabled.Value)
                         {
                             // Open a storage container
-                            StorageContainer container = deviceManager.Device.OpenContainer(folderName);
-
-                            // Create a path to our file.
-                            string filename = Path.Combine(container.Path, sourceFileName);
-
-                            // Open the file
-                            if (File.Exists(filename))
+                            using (StorageContainer container = deviceManager.Device.OpenContainer(folderName))
                             {
-                                FileStream stream = File.Open(filename, FileMode.Open, FileAccess.Read);
+                                // Create a path to our file.
+                                string filename = Path.Combine(container.Path, sourceFileName);
 
-                                // load
-                                loadObject.ReadFromFile(stream);
+                                // Open the file
+                                if (File.Exists(filename))
+                                {
+                                    using (FileStream stream = File.Open(filename, FileMode.Open, FileAccess.Read))
+                                    {
+                                        // load
+                                        loadObject.ReadFromFile(stream);
 
-                                ConsoleComponent.WriteLine("Object succesfully loaded from file: " +
-                                    filename, Color.White);
+                                        ConsoleComponent.WriteLine("Object succesfully loaded from file: " +
+                                            filename, Color.White);
 
-                                // make sure nothing is using the file
-                                stream.Close();
+                                        // make sure nothing is using the file
+                                        stream.Close();
+                                    }
+                                }
+
+                                container.Dispose();
                             }
-
-                            container.Dispose();
                         }
                     }
                 }
