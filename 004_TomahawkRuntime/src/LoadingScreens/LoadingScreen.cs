@@ -375,7 +375,7 @@ namespace Tomahawk.Runtime.LoadingScreens
                 if (screenshotTexture != null)
                 {
                     SpriteEffect effect = canvas.GetEffectAssignedToChannel("Background");
-                    spriteBatch.Begin(Xna_Graphics.SpriteBlendMode.AlphaBlend, Xna_Graphics.SpriteSortMode.Deferred, Xna_Graphics.SaveStateMode.None);
+                    spriteBatch.Begin(Xna_Graphics.SpriteBlendMode.AlphaBlend, effect != null ? Xna_Graphics.SpriteSortMode.Immediate : Xna_Graphics.SpriteSortMode.Deferred, Xna_Graphics.SaveStateMode.None);
                     if (effect != null)
                         effect.Begin();
 

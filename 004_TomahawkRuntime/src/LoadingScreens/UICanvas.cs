@@ -228,7 +228,7 @@ namespace Tomahawk.Runtime.LoadingScreens
         SpriteEffect effect = this.GetEffectAssignedToChannel(batch.spriteEffect);
         // start rendering with the according posteffect
         this.spriteBatch.Begin(SpriteBlendMode.AlphaBlend,
-                              SpriteSortMode.Deferred,
+                              effect != null ? SpriteSortMode.Immediate : SpriteSortMode.Deferred,
                               SaveStateMode.None);
 
         // start effects
@@ -243,8 +243,8 @@ namespace Tomahawk.Runtime.LoadingScreens
           if (sprite.Visible) sprite.Render(this, this.spriteBatch);
         }
 
-        // The sprite batch is ended before the effect, because Deferred mode submits the sprites
-        // at End, while the effect is still active.
+        // The sprite batch is ended before the effect, because sprites may still be submitted at
+        // End, while the effect is still active.
         this.spriteBatch.End();
 
         // stop effects
