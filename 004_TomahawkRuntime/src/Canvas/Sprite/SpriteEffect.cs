@@ -51,7 +51,8 @@ namespace Tomahawk.Runtime.Canvas.Sprite
                 //always look for textures
                 foreach (var parameter in this.effect.Parameters)
                 {
-                    if (parameter.ParameterType == EffectParameterType.Texture)
+                    if (parameter.ParameterType == EffectParameterType.Texture || parameter.ParameterType == EffectParameterType.Texture2D ||
+                        parameter.ParameterType == EffectParameterType.Texture3D || parameter.ParameterType == EffectParameterType.TextureCube)
                     {
                         // Texture parameters that carry a ResourceName string annotation are
                         // filled with that texture asset at load time.

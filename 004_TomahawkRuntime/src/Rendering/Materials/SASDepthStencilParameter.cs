@@ -53,7 +53,7 @@ namespace Tomahawk.Runtime.Rendering.Materials
 
             // Only texture parameters can carry a depth/stencil buffer; any other type aborts
             // setup with an exception.
-            if (parameter.ParameterType != EffectParameterType.Texture)
+            if (parameter.ParameterType != EffectParameterType.Texture && parameter.ParameterType != EffectParameterType.Texture2D)
             {
                 throw new System.Exception(string.Format("{0} semantic is only valid with texture parameters", parameter.Semantic));
             }

@@ -47,7 +47,7 @@ namespace Tomahawk.Runtime.Rendering.Materials
 
             // Only texture parameters can receive a render target; any other type aborts setup
             // with an exception.
-            if (parameter.ParameterType != EffectParameterType.Texture)
+            if (parameter.ParameterType != EffectParameterType.Texture && parameter.ParameterType != EffectParameterType.Texture2D)
             {
                 throw new System.Exception(string.Format("{0} semantic is only valid with texture parameters", parameter.Semantic));
             }
