@@ -441,21 +441,22 @@ namespace Tomahawk.Runtime.Storage
                         if (SaveDisabled.HasValue && !SaveDisabled.Value)
                         {
                             // Open a storage container
-                            StorageContainer container = deviceManager.Device.OpenContainer(folderName);
-
-                            // Create a path to our file.
-                            string filename = Path.Combine(container.Path, sourceFileName);
-
-                            // Open the file
-                            if (File.Exists(filename))
+                            using (StorageContainer container = deviceManager.Device.OpenContainer(folderName))
                             {
-                                data = SerialBoost.Instance.Deserialize(objectType, filename);
+                                // Create a path to our file.
+                                string filename = Path.Combine(container.Path, sourceFileName);
 
-                                ConsoleComponent.WriteLine("Object succesfully loaded from file: " +
-                                    filename, Color.White);
+                                // Open the file
+                                if (File.Exists(filename))
+                                {
+                                    data = SerialBoost.Instance.Deserialize(objectType, filename);
+
+                                    ConsoleComponent.WriteLine("Object succesfully loaded from file: " +
+                                        filename, Color.White);
+                                }
+
+                                container.Dispose();
                             }
-
-                            container.Dispose();
                         }
                     }
                 }
