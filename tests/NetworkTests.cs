@@ -60,14 +60,12 @@ namespace Tests
             }
         }
 
-        [Fact]
-        public void HostAndJoinerExchangeTheFilesTheyWant()
+        /// <summary>
+        /// The host creates a session, the joiner finds and joins it, and both run until each
+        /// has finished.
+        /// </summary>
+        private static void Exchange(FileTransferService host, List<string> hostLog, FileTransferService joiner, List<string> joinerLog)
         {
-            var hostLog = new List<string>();
-            var joinerLog = new List<string>();
-            FileTransferService host = Party(FileTransferService.WorkModes.Server, "island", hostLog, "castle", "forest");
-            FileTransferService joiner = Party(FileTransferService.WorkModes.Client, "castle", joinerLog, "desert", "island");
-
             WithProfile(() =>
             {
                 host.CreateGame(30);
@@ -79,9 +77,35 @@ namespace Tests
                     Thread.Sleep(1);
                 }
             });
+        }
+
+        [Fact]
+        public void HostAndJoinerExchangeTheFilesTheyWant()
+        {
+            var hostLog = new List<string>();
+            var joinerLog = new List<string>();
+            FileTransferService host = Party(FileTransferService.WorkModes.Server, "island", hostLog, "castle", "forest");
+            FileTransferService joiner = Party(FileTransferService.WorkModes.Client, "castle", joinerLog, "desert", "island");
+
+            Exchange(host, hostLog, joiner, joinerLog);
 
             Assert.Equal(new[] { "Puzzle: the island", "finished" }, hostLog);
             Assert.Equal(new[] { "Puzzle: the castle", "finished" }, joinerLog);
+        }
+
+        [Fact]
+        public void HostFinishesWhenTheJoinerWantsNoneOfItsFiles()
+        {
+            var hostLog = new List<string>();
+            var joinerLog = new List<string>();
+            FileTransferService host = Party(FileTransferService.WorkModes.Server, "island", hostLog, "castle", "forest");
+            FileTransferService joiner = Party(FileTransferService.WorkModes.Client, "none", joinerLog, "desert", "island");
+
+            Exchange(host, hostLog, joiner, joinerLog);
+
+            Assert.Equal(new[] { "Puzzle: the island", "finished" }, hostLog);
+            Assert.Equal(FileTransferService.FileTransferStates.Finished, host.CurrentFileTransferState);
+            Assert.Equal(FileTransferService.FileTransferStates.Finished, joiner.CurrentFileTransferState);
         }
 
         [Fact]

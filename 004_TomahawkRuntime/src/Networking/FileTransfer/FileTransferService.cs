@@ -610,6 +610,10 @@ namespace Tomahawk.Runtime.Networking.FileTransfer
 			}
 
 			var trimmedCount = maxEndPos + endTag.Length;
+			// An object with nothing inside, such as an empty wanted list, is written as one
+			// self-closing root tag without a closing tag.
+			if (maxEndPos == 0)
+				trimmedCount = receivedFileListText.IndexOf("/>", typeEndPos) + 2;
 
 			string trimmedList = receivedFileListText.Substring(0, trimmedCount);
 
