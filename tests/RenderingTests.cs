@@ -97,6 +97,14 @@ namespace Tests
             scene.Update();
             AssertNear(new Vector3(0, 5, -1), child.WorldMatrix.Translation);
 
+            // A clean child moved under a clean node is placed under it at once.
+            SceneNode other = scene.RootNode.CreateChildSceneNode("J4Other");
+            other.Position = new Vector3(0, 0, 7);
+            scene.Update();
+            child.SetParent(other);
+            scene.Update();
+            AssertNear(new Vector3(1, 0, 7), child.WorldMatrix.Translation);
+
             Camera camera = scene.CreateCamera(Engine.Instance.GraphicsDevice.Viewport, "J4Camera");
             camera.LookAt(new Vector3(0, 0, 10), Vector3.Zero, Vector3.UnitY);
             Engine.Instance.CameraManager.SetActiveCamera("J4Camera");

@@ -61,6 +61,19 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// Runs frames while the screen works, then waits for its worker.
+        /// </summary>
+        private static void RunUntilDone(LoadingScreen screen)
+        {
+            for (int i = 0; i < 200 && LoadingScreen.Working; i++)
+            {
+                Frame();
+                Thread.Sleep(5);
+            }
+            screen.WorkerThread.Join();
+        }
+
         [Fact]
         public void LoadingScreenRunsTheLoadOnAWorkerUntilDone()
         {
@@ -76,18 +89,26 @@ namespace Tests
                 screen.PostMessage("loaded");
             }, delegate { finished = true; });
             Assert.Throws<Exception>(() => new LoadingScreen().Show(delegate { }));
-
-            for (int i = 0; i < 200 && LoadingScreen.Working; i++)
-            {
-                Frame();
-                Thread.Sleep(5);
-            }
-            screen.WorkerThread.Join();
+            RunUntilDone(screen);
 
             Assert.False(LoadingScreen.Working);
             Assert.True(finished);
             Assert.Equal(new[] { "loaded" }, screen.Messages);
             Assert.NotEqual(Thread.CurrentThread.ManagedThreadId, loaderThread);
+            Assert.Equal(target, Engine.Instance.TargetElapsedTime);
+        }
+
+        [Fact]
+        public void LoadingScreenEndsAndRestoresTheFrameRateWhenItsLoadThrows()
+        {
+            TimeSpan target = Engine.Instance.TargetElapsedTime;
+            var screen = new LoadingScreen();
+            screen.Initialize();
+
+            screen.Show(delegate { throw new InvalidOperationException("no level"); });
+            RunUntilDone(screen);
+
+            Assert.False(LoadingScreen.Working);
             Assert.Equal(target, Engine.Instance.TargetElapsedTime);
         }
 
