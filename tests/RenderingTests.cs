@@ -80,15 +80,15 @@ namespace Tests
         public void SceneNodesDeriveWorldMatricesThroughParentsAndBillboardsFaceTheCamera()
         {
             SceneManager scene = Engine.Instance.SceneManager;
-            SceneNode parent = scene.RootNode.CreateChildSceneNode("J4Parent");
-            SceneNode child = parent.CreateChildSceneNode("J4Child");
+            SceneNode parent = scene.RootNode.CreateChildSceneNode("GraphParent");
+            SceneNode child = parent.CreateChildSceneNode("GraphChild");
             parent.Position = new Vector3(10, 0, 0);
             parent.Rotation = new Quaternion(0, (float)Math.Sqrt(0.5), 0, (float)Math.Sqrt(0.5));
             child.Position = new Vector3(1, 0, 0);
             child.Scale = new Vector3(2, 2, 2);
             scene.Update();
 
-            Assert.Same(child, scene.GetNodeByName("J4Child"));
+            Assert.Same(child, scene.GetNodeByName("GraphChild"));
             AssertNear(new Vector3(10, 0, -1), child.WorldMatrix.Translation);
             AssertNear(new Vector3(10, 0, -3), Vector3.Transform(new Vector3(1, 0, 0), child.WorldMatrix));
 
@@ -98,17 +98,17 @@ namespace Tests
             AssertNear(new Vector3(0, 5, -1), child.WorldMatrix.Translation);
 
             // A clean child moved under a clean node is placed under it at once.
-            SceneNode other = scene.RootNode.CreateChildSceneNode("J4Other");
+            SceneNode other = scene.RootNode.CreateChildSceneNode("GraphOther");
             other.Position = new Vector3(0, 0, 7);
             scene.Update();
             child.SetParent(other);
             scene.Update();
             AssertNear(new Vector3(1, 0, 7), child.WorldMatrix.Translation);
 
-            Camera camera = scene.CreateCamera(Engine.Instance.GraphicsDevice.Viewport, "J4Camera");
+            Camera camera = scene.CreateCamera(Engine.Instance.GraphicsDevice.Viewport, "GraphCamera");
             camera.LookAt(new Vector3(0, 0, 10), Vector3.Zero, Vector3.UnitY);
-            Engine.Instance.CameraManager.SetActiveCamera("J4Camera");
-            SceneNode board = scene.RootNode.CreateChildSceneNode("J4Billboard");
+            Engine.Instance.CameraManager.SetActiveCamera("GraphCamera");
+            SceneNode board = scene.RootNode.CreateChildSceneNode("GraphBillboard");
             board.Position = new Vector3(10, 0, 0);
             board.Rotation = new Quaternion(0.6f, 0, 0, 0.8f);
             board.IsBillBoard = true;
@@ -140,7 +140,7 @@ namespace Tests
         {
             var first = new TestState();
             first.Load();
-            RotorGameBoard doomed = CreateActor("J5Doomed", "");
+            RotorGameBoard doomed = CreateActor("DoomedBoard", "");
             doomed.Destroy();
             GameState unloaded = null;
             Engine.GameStateDelegate hook = delegate(GameState state) { unloaded = state; };
@@ -161,7 +161,7 @@ namespace Tests
             Assert.Equal(new[] { "Initialize", "Load" }, second.Calls);
             Assert.Null(first.ContentManager);
             Assert.Same(second, Engine.Instance.CurrentGameState);
-            Assert.Null(XWorld.Instance.GetObject("J5Doomed"));
+            Assert.Null(XWorld.Instance.GetObject("DoomedBoard"));
         }
 
         [Fact]
@@ -187,8 +187,8 @@ namespace Tests
 
             // Two planes drawn with the collection's material, one of them hidden.
             string plane = "<Components xsi:type=\"XMaterialPlaneComponent\"><MaterialDefinition material=\"" + name + "\" /></Components>";
-            XMaterialPlaneComponent shown = CreateActor("J14Shown", plane).GetComponent<XMaterialPlaneComponent>();
-            XMaterialPlaneComponent hidden = CreateActor("J14Hidden", plane).GetComponent<XMaterialPlaneComponent>();
+            XMaterialPlaneComponent shown = CreateActor("ShownPlane", plane).GetComponent<XMaterialPlaneComponent>();
+            XMaterialPlaneComponent hidden = CreateActor("HiddenPlane", plane).GetComponent<XMaterialPlaneComponent>();
             hidden.SetVisible(false, true);
             shown.SceneNode.Position = new Vector3(1, 2, 3);
             Frame();
@@ -257,7 +257,7 @@ namespace Tests
             WriteContent(Folder + "Particles.xnb", "<ParticleSettingsCollection Name=\"fx\"><Collection Name=\"Sparks\">" +
                 "<MaxParticles>4</MaxParticles><Duration>10</Duration><TextureName>" + Folder + "Spark</TextureName></Collection></ParticleSettingsCollection>");
             WriteContent(Folder + "Spark.xnb", "");
-            XParticleEmitterComponent emitter = CreateActor("J15Sparks",
+            XParticleEmitterComponent emitter = CreateActor("Sparks",
                 "<Components xsi:type=\"XParticleEmitterComponent\"><Emitters><Settings>" + Folder + "Particles@sparks</Settings>" +
                 "<ParticlesPerSecond>25</ParticlesPerSecond><Source xsi:type=\"ParticleSourcePoint\" /><Enabled>true</Enabled></Emitters></Components>")
                 .GetComponent<XParticleEmitterComponent>();
@@ -288,7 +288,7 @@ namespace Tests
             WriteContent(Folder + "Trail.xnb", "<ParticleSettingsCollection Name=\"fx\"><Collection Name=\"Trail\">" +
                 "<MaxParticles>64</MaxParticles><Duration>10</Duration><TextureName>" + Folder + "Spark</TextureName></Collection></ParticleSettingsCollection>");
             WriteContent(Folder + "Spark.xnb", "");
-            XParticleEmitterComponent emitter = CreateActor("J15Trail",
+            XParticleEmitterComponent emitter = CreateActor("Trail",
                 "<Components xsi:type=\"XParticleEmitterComponent\"><Emitters><Settings>" + Folder + "Trail@trail</Settings>" +
                 "<ParticlesPerSecond>200</ParticlesPerSecond><Source xsi:type=\"ParticleSourcePoint\" /><Enabled>true</Enabled></Emitters></Components>")
                 .GetComponent<XParticleEmitterComponent>();
@@ -312,7 +312,7 @@ namespace Tests
         public void BlurTrackWritesItsCurveIntoTheEffectOfItsChannelWhileItsTimelinePlays()
         {
             Curve curve = UITests.WriteCurve("blur", 8.0f);
-            XUIScene scene = UITests.CreateMenu("J8Blurred",
+            XUIScene scene = UITests.CreateMenu("BlurredMenu",
                 "<Controls xsi:type=\"XUIButton\"><Text unlocalized=\"true\" effectChannel=\"blur\">Blurred</Text></Controls>" +
                 "<Timeline><SyncGroup Name=\"intro\" Mode=\"PlayForward\"><Tracks xsi:type=\"BlurEffectTrack\" Name=\"blur\" EffectChannel=\"blur\">" +
                 "<BlurScale>Tomahawk.Content\\UITests\\blur</BlurScale></Tracks></SyncGroup></Timeline>");
@@ -340,7 +340,7 @@ namespace Tests
         {
             string descriptor = UITests.WriteTemp("<LightningDescriptor><Topology>JitterAndFork</Topology>" +
                 "<JitterDeviation>0</JitterDeviation><Width>1</Width></LightningDescriptor>");
-            XLightningBoltComponent bolts = CreateActor("J17Bolt",
+            XLightningBoltComponent bolts = CreateActor("Bolt",
                 "<Components xsi:type=\"XLightningBoltComponent\"><Emitters><Settings>" + descriptor + "</Settings>" +
                 "<Enabled>true</Enabled><StartPoint><X>0</X><Y>0</Y><Z>0</Z></StartPoint>" +
                 "<EndPoint><X>4</X><Y>0</Y><Z>0</Z></EndPoint></Emitters></Components>").GetComponent<XLightningBoltComponent>();
@@ -377,7 +377,7 @@ namespace Tests
             WriteContent(Folder + "Audio\\Sounds.xsb", "");
             WriteContent(Folder + "Audio\\Bank.xnb", "<AudioBank Name=\"sfx\"><WaveBank>" + Folder + "Audio\\Waves.xwb</WaveBank>" +
                 "<SoundBank Name=\"fx\">" + Folder + "Audio\\Sounds.xsb</SoundBank></AudioBank>");
-            XAudioEmitterComponent audio = CreateActor("J13Audio", "<Components xsi:type=\"XAudioEmitterComponent\"><AudioBank>" +
+            XAudioEmitterComponent audio = CreateActor("AudioEmitter", "<Components xsi:type=\"XAudioEmitterComponent\"><AudioBank>" +
                 Folder + "Audio\\Bank</AudioBank><Audio3D>true</Audio3D></Components>").GetComponent<XAudioEmitterComponent>();
             try
             {
