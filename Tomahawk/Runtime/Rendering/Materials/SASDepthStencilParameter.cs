@@ -31,6 +31,7 @@ namespace Tomahawk.Runtime.Rendering.Materials
         protected DepthFormat depthFormat = DepthFormat.Depth24Stencil8;
         protected Vector2 viewportRatio = new Vector2(1, 1);
         protected Vector2 dimensions = new Vector2(128, 128);
+        protected bool useDimensions = false;
 
         // internal variable access
         internal DepthStencilBuffer CurrentBuffer { get { return currentBuffer; } }
@@ -69,6 +70,7 @@ namespace Tomahawk.Runtime.Rendering.Materials
                 else if (string.Compare(annotation.Name, "DIMENSIONS", true) == 0)
                 {
                     dimensions = annotation.GetValueVector2();
+                    useDimensions = true;
                 }
                 else if (string.Compare(annotation.Name, "FORMAT", true) == 0)
                 {
@@ -83,7 +85,8 @@ namespace Tomahawk.Runtime.Rendering.Materials
         }
 
         /// <summary>
-        /// Size is the current viewport scaled by viewportRatio, so an 800x600 viewport with ratio
+        /// Size is the DIMENSIONS annotation if given, else the current viewport scaled by
+        /// viewportRatio, so an 800x600 viewport with ratio
         /// (0.5, 0.5) gives a 400x300 buffer. The multisample settings follow the back buffer.
         /// </summary>
         internal bool LoadDepthStencilBuffer(GraphicsDevice gd)
@@ -98,7 +101,9 @@ namespace Tomahawk.Runtime.Rendering.Materials
             // resource work.
             lock (Engine.ResourceLock)
             {
-                currentBuffer = new DepthStencilBuffer(gd, (int)(gd.Viewport.Width * viewportRatio.X), (int)(gd.Viewport.Height * viewportRatio.Y), depthFormat, gd.PresentationParameters.MultiSampleType, gd.PresentationParameters.MultiSampleQuality);
+                int width = useDimensions ? (int)dimensions.X : (int)(gd.Viewport.Width * viewportRatio.X);
+                int height = useDimensions ? (int)dimensions.Y : (int)(gd.Viewport.Height * viewportRatio.Y);
+                currentBuffer = new DepthStencilBuffer(gd, width, height, depthFormat, gd.PresentationParameters.MultiSampleType, gd.PresentationParameters.MultiSampleQuality);
             }
 
             return (currentBuffer != null);
