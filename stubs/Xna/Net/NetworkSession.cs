@@ -294,16 +294,14 @@ namespace Microsoft.Xna.Framework.Net
         }
 
         /// <summary>
-        /// Raises what arrived since the last call, in order. Packets go to the local gamer; a
-        /// change of state or of gamers waits, for a later call, until the packets sent before it
-        /// have been read.
+        /// Raises what arrived since the last call, in order. Packets go to the local gamer, where
+        /// they wait to be read.
         /// </summary>
         public void Update()
         {
             Received message;
-            while (!this.IsDisposed && this.received.TryPeek(out message) && (message.Message == Message.Data || !this.localList[0].IsDataAvailable))
+            while (!this.IsDisposed && this.received.TryDequeue(out message))
             {
-                this.received.TryDequeue(out message);
                 switch (message.Message)
                 {
                     case Message.Join:
