@@ -240,12 +240,7 @@ namespace Tomahawk.Runtime.Storage
                                     saveObject.WriteToFile(stream);
 
                                     ConsoleComponent.WriteLine("Object succesfully save to file: " + filename, Color.White);
-
-                                    // make sure nothing is using the file
-                                    stream.Close();
                                 }
-
-                                container.Dispose();
                             }
                         }
                     }
@@ -338,15 +333,8 @@ namespace Tomahawk.Runtime.Storage
 
                                         ConsoleComponent.WriteLine("Object succesfully save to file: " +
                                             filename, Color.White);
-
-                                        memStream.Close();
                                     }
-
-                                    // make sure nothing is using the file
-                                    stream.Close();
                                 }
-
-                                container.Dispose();
                             }
                         }
                         catch (Exception e)
@@ -398,13 +386,8 @@ namespace Tomahawk.Runtime.Storage
 
                                         ConsoleComponent.WriteLine("Object succesfully loaded from file: " +
                                             filename, Color.White);
-
-                                        // make sure nothing is using the file
-                                        stream.Close();
                                     }
                                 }
-
-                                container.Dispose();
                             }
                         }
                     }
@@ -454,8 +437,6 @@ namespace Tomahawk.Runtime.Storage
                                     ConsoleComponent.WriteLine("Object succesfully loaded from file: " +
                                         filename, Color.White);
                                 }
-
-                                container.Dispose();
                             }
                         }
                     }
