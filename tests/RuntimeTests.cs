@@ -276,6 +276,10 @@ namespace Tests
             Assert.Null(service.GetLocalFile("Puzzle", "level2"));
             Assert.Equal("Puzzle", back.FileList[0].FileType);
             Assert.Equal("level1", Assert.IsType<FileTransferService.FileDescriptor>(back.FileList[0].FileData).FileName);
+
+            // A package holding a type that is not the program's own is refused.
+            package.FileList[0].FileData = Guid.NewGuid();
+            Assert.Throws<InvalidOperationException>(() => SerialBoost.Instance.Deserialize(typeof(FilePackage), SerialBoost.Instance.Serialize(package)));
         }
     }
 

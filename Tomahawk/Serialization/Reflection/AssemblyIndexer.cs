@@ -29,22 +29,13 @@ namespace Tomahawk.Serialization.Reflection
         }
 
         /// <summary>
-        /// Looks the type up by its full name (nested types written with '+') in every loaded
-        /// assembly. Returns null if no loaded assembly declares it.
+        /// Looks the type up by its full name (nested types written with '+') among the program's
+        /// types, so a name read from a received file never reaches another assembly's type.
+        /// Returns null if none of the program's loaded assemblies declares it.
         /// </summary>
         public Type GetTypeFromAssemblies(string fullName)
         {
-            Type type = Type.GetType(fullName, false);
-            if (type != null)
-                return type;
-
-            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
-            {
-                type = assembly.GetType(fullName, false);
-                if (type != null)
-                    return type;
-            }
-            return null;
+            return GetProgramTypes().FirstOrDefault(t => t.FullName == fullName);
         }
 
         /// <summary>
