@@ -290,6 +290,8 @@ namespace Tests
             WriteContent(Folder + "Spark.xnb", "");
             XParticleEmitterComponent emitter = CreateActor("Trail",
                 "<Components xsi:type=\"XParticleEmitterComponent\"><Emitters><Settings>" + Folder + "Trail@trail</Settings>" +
+                "<ParticlesPerSecond>200</ParticlesPerSecond><Source xsi:type=\"ParticleSourcePoint\" /><Enabled>true</Enabled></Emitters>" +
+                "<Emitters><Settings>" + Folder + "Trail@trail</Settings>" +
                 "<ParticlesPerSecond>200</ParticlesPerSecond><Source xsi:type=\"ParticleSourcePoint\" /><Enabled>true</Enabled></Emitters></Components>")
                 .GetComponent<XParticleEmitterComponent>();
             emitter.Owner.SetLocation(new Vector3(5, 1, 0));
@@ -301,6 +303,13 @@ namespace Tests
                 // The first frame loads the system; its first update (0.1 s at 200/s) emits 19, all at the actor and still.
                 ParticleVertex[] particles = emitter.emitters[0].ParticleSystem.Particles;
                 Assert.Equal(19, Array.FindAll(particles, p => p.Position == new Vector3(5, 1, 0) && p.Velocity == Vector3.Zero).Length);
+
+                // Once the actor moves, the second emitter lays the same trail as the first.
+                emitter.Owner.SetLocation(new Vector3(15, 1, 0));
+                Frame();
+                Frame();
+                ParticleVertex[] second = emitter.emitters[1].ParticleSystem.Particles;
+                Assert.Equal(Array.ConvertAll(particles, p => (p.Position, p.Velocity)), Array.ConvertAll(second, p => (p.Position, p.Velocity)));
             }
             finally
             {

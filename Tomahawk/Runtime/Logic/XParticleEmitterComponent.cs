@@ -170,6 +170,9 @@ namespace Tomahawk.Runtime.Logic
                             particleSystem.AddParticle(source.GenerateParticlePosition(ref worldMatrix), source.GenerateParticleVelocity(ref worldMatrix) + eVelocity);
                         }
                     }
+                    // restore the translation, so the next emitter reads the same world matrix
+                    worldMatrix.Translation = t;
+
                     // set time left over
                     timeLeftOver = timeToSpend;
 
