@@ -4,6 +4,7 @@ using System.IO;
 using System.Threading;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Graphics;
 using RotoGame.Storage;
 using Tomahawk.Runtime;
 using Tomahawk.Runtime.CrashDump;
@@ -110,6 +111,40 @@ namespace Tests
 
             Assert.False(LoadingScreen.Working);
             Assert.Equal(target, Engine.Instance.TargetElapsedTime);
+        }
+
+        [Fact]
+        public void LoadingScreenImageKeepsATextureItSharesWhenAnotherIsLocalizedAway()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "Screens.En"),
+                "<LocalizationPackage name=\"Screens\" language=\"En\"><Phrases id=\"logo\">Tomahawk.Content\\Tests\\Logo</Phrases></LocalizationPackage>");
+            File.WriteAllText(Path.Combine(dir, "Screens.Es"),
+                "<LocalizationPackage name=\"Screens\" language=\"Es\"><Phrases id=\"logo\">Tomahawk.Content\\Tests\\Logotipo</Phrases></LocalizationPackage>");
+            RenderingTests.WriteContent("Tomahawk.Content\\Tests\\Logo.xnb", "");
+            RenderingTests.WriteContent("Tomahawk.Content\\Tests\\Logotipo.xnb", "");
+            LocalizationManager localization = Engine.Instance.LocalizationManager;
+            localization.SetLangugage(LocalizationManager.Language.En);
+            localization.LoadPackage(Path.Combine(dir, "Screens"));
+            var screen = new LoadingScreen();
+            screen.Controls.Add(new UIImage { TextureName = "##Screens@logo", Localized = true });
+            screen.Controls.Add(new UIImage { TextureName = "Tomahawk.Content\\Tests\\Logo" });
+
+            try
+            {
+                screen.Initialize();
+                localization.SetLangugage(LocalizationManager.Language.Es);
+                screen.Show(delegate { });
+                RunUntilDone(screen);
+            }
+            finally
+            {
+                localization.SetLangugage(LocalizationManager.Language.En);
+                localization.FreePackage("Screens");
+            }
+
+            Assert.False(screen.ContentManager.Load<Texture2D>("Tomahawk.Content\\Tests\\Logo").IsDisposed);
         }
 
         [Fact]

@@ -51,10 +51,8 @@ namespace Tomahawk.Runtime.LoadingScreens
                 // language switch that maps to the same asset keeps the texture.
                 if (String.Compare(lastLocalizedTextureName, localizedTextureName, true) != 0)
                 {
-                    // dispose old texture
-                    texture.Dispose();
-
-                    // load new texture
+                    // load new texture; the old one stays with the content manager, which may hand
+                    // it to another image or back to this one, and frees it when unloaded
                     texture = contentManager.Load<Texture2D>(localizedTextureName);
                 }
             }
@@ -63,7 +61,7 @@ namespace Tomahawk.Runtime.LoadingScreens
 
         internal override void Render(UICanvas canvas, SpriteBatch spriteBatch)
         {
-            // Skips drawing if the texture was disposed, such as during a reload.
+            // Skips drawing if the texture was disposed, such as by unloading its content manager.
             if (!texture.IsDisposed)
             {
                 Color color = Color.White;
