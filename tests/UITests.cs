@@ -2,14 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
 using Tomahawk.Runtime;
 using Tomahawk.Runtime.Components;
 using Tomahawk.Runtime.Input;
 using Tomahawk.Runtime.Logic;
+using Tomahawk.Runtime.Localization;
 using Tomahawk.Runtime.Logic.UI;
+using Tomahawk.Runtime.Logic.UI.Components;
 using Tomahawk.Runtime.Timeline;
 using Xunit;
 
@@ -199,6 +203,50 @@ namespace Tests
             Assert.Equal(SyncGroup.PlayMode.Stop, group.Mode);
             Assert.InRange(group.Time, 1.0f, 1.2f);
             Assert.Equal((byte)Math.Round(255 * curve.Evaluate(group.Time)), play.Alpha);
+        }
+
+        [Fact]
+        public void LocalizedVideoAndImageSwitchToTheAssetsOfTheNewLanguage()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "Clips.En"),
+                "<LocalizationPackage name=\"Clips\" language=\"En\"><Phrases id=\"intro\">Tomahawk.Content\\UITests\\Intro</Phrases>" +
+                "<Phrases id=\"poster\">Tomahawk.Content\\UITests\\Poster</Phrases></LocalizationPackage>");
+            File.WriteAllText(Path.Combine(dir, "Clips.Es"),
+                "<LocalizationPackage name=\"Clips\" language=\"Es\"><Phrases id=\"intro\">Tomahawk.Content\\UITests\\Entrada</Phrases>" +
+                "<Phrases id=\"poster\">Tomahawk.Content\\UITests\\Cartel</Phrases></LocalizationPackage>");
+            RenderingTests.WriteContent("Tomahawk.Content\\UITests\\Intro.xnb", "");
+            RenderingTests.WriteContent("Tomahawk.Content\\UITests\\Entrada.xnb", "");
+            RenderingTests.WriteContent("Tomahawk.Content\\UITests\\Poster.xnb", "");
+            RenderingTests.WriteContent("Tomahawk.Content\\UITests\\Cartel.xnb", "");
+            LocalizationManager localization = Engine.Instance.LocalizationManager;
+            localization.SetLangugage(LocalizationManager.Language.En);
+            localization.LoadPackage(Path.Combine(dir, "Clips"));
+            XUIScene scene = CreateMenu("UITestVideoMenu", "<Controls xsi:type=\"XUIVideo\" name=\"Intro\"><Video video=\"##Clips@intro\" /></Controls>" +
+                "<Controls xsi:type=\"XUIImage\" name=\"Poster\"><Image texture=\"##Clips@poster\" /></Controls>");
+            var intro = (XUIVideo)scene.GetControlByName("Intro");
+            VideoPlayer english = intro.Video.Player;
+            var poster = (XUIImage)scene.GetControlByName("Poster");
+            FieldInfo sprite = typeof(ImageComponent).GetField("sprite", BindingFlags.NonPublic | BindingFlags.Instance);
+            object englishPoster = sprite.GetValue(poster.Image);
+
+            try
+            {
+                localization.SetLangugage(LocalizationManager.Language.Es);
+                Frame(0.01f);
+                Frame(0.01f);
+
+                Assert.NotSame(english, intro.Video.Player);
+                Assert.Equal(MediaState.Playing, intro.Video.Player.State);
+                Assert.NotSame(englishPoster, sprite.GetValue(poster.Image));
+            }
+            finally
+            {
+                localization.SetLangugage(LocalizationManager.Language.En);
+                localization.FreePackage("Clips");
+                scene.Destroy();
+            }
         }
 
         [Fact]

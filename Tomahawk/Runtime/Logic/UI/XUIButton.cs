@@ -39,8 +39,9 @@ namespace Tomahawk.Runtime.Logic.UI
         public XUIButton()
         {
             TextComponent = new TextComponent();
-            // These assignments require the image components to already exist when this runs,
-            // since the constructor does not create them.
+            ImageUnselected = new ImageComponent();
+            ImageSelected = new ImageComponent();
+            ImagePressed = new ImageComponent();
             ImageUnselected.ResourcePool = "GameState";
             ImageSelected.ResourcePool = "GameState";
             ImagePressed.ResourcePool = "GameState";

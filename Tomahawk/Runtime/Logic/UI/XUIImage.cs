@@ -13,6 +13,7 @@ namespace Tomahawk.Runtime.Logic.UI
 
         public XUIImage()
         {
+            Image = new ImageComponent();
             Image.ResourcePool = "GameState";
         }
 

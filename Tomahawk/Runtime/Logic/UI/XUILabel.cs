@@ -18,6 +18,7 @@ namespace Tomahawk.Runtime.Logic.UI
         public XUILabel()
         {
             TextComponent = new TextComponent();
+            ImageComponent = new ImageComponent();
             ImageComponent.ResourcePool = "GameState";
         }
 

@@ -32,6 +32,7 @@ namespace Tomahawk.Runtime.Logic.UI
         public XUIVideo()
             : base()
         {
+            Video = new VideoComponent();
             Video.ResourcePool = "GameState";
         }
 

@@ -10,10 +10,10 @@ using Tomahawk.Runtime.Localization;
 namespace Tomahawk.Runtime.Logic.UI.Components
 {
     /// <summary>
-    /// Being a struct, copies of this component share the sprite reference but not the fields; a
-    /// copy that calls Destroy nulls only its own sprite field.
+    /// A class, so the language change handler rebuilds the sprite of the component its control
+    /// holds, and Destroy removes that same handler.
     /// </summary>
-    public struct ImageComponent
+    public class ImageComponent
     {
         UISprite sprite;
         [XmlAttribute("pool")]
@@ -81,9 +81,8 @@ namespace Tomahawk.Runtime.Logic.UI.Components
                 if (localized)
                 {
                     Engine.Instance.LocalizationManager.GetLocalizedString(textureAsset, out localizedTextureAsset);
-                    // The handler is bound to this struct value, so language changes rebuild the
-                    // sprite of the boxed copy that subscribed; Destroy must unsubscribe with the
-                    // same instance.
+                    // Destroy removes this handler only when the texture was localized, which
+                    // matches when it was added here.
                     Engine.Instance.LocalizationManager.LanguageChanged += LocalizationManager_LanguageChanged;
                 }
                 else

@@ -7,9 +7,10 @@ using System.Xml.Serialization;
 namespace Tomahawk.Runtime.Logic.UI.Components
 {
     /// <summary>
-    /// This is a struct, so copies share the sprite reference but keep their own fields.
+    /// A class, so the language change handler rebuilds the sprite of the component its control
+    /// holds, and Destroy removes that same handler.
     /// </summary>
-    public struct VideoComponent
+    public class VideoComponent
     {
         [XmlAttribute("video")]
         public string videoAsset;
