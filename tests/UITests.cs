@@ -8,6 +8,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using Tomahawk.Runtime;
+using Tomahawk.Runtime.Canvas.Sprite;
 using Tomahawk.Runtime.Components;
 using Tomahawk.Runtime.Input;
 using Tomahawk.Runtime.Logic;
@@ -230,6 +231,7 @@ namespace Tests
             var poster = (XUIImage)scene.GetControlByName("Poster");
             FieldInfo sprite = typeof(ImageComponent).GetField("sprite", BindingFlags.NonPublic | BindingFlags.Instance);
             object englishPoster = sprite.GetValue(poster.Image);
+            poster.Visible = false;
 
             try
             {
@@ -240,6 +242,7 @@ namespace Tests
                 Assert.NotSame(english, intro.Video.Player);
                 Assert.Equal(MediaState.Playing, intro.Video.Player.State);
                 Assert.NotSame(englishPoster, sprite.GetValue(poster.Image));
+                Assert.False(((UISprite)sprite.GetValue(poster.Image)).Visible);
             }
             finally
             {

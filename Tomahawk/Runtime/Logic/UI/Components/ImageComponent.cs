@@ -102,7 +102,7 @@ namespace Tomahawk.Runtime.Logic.UI.Components
 
         /// <summary>
         /// Rebuilds the sprite under the new language's texture, carrying over depth, destination,
-        /// color and source rectangle; rotation, origin, effect and visibility are not copied.
+        /// color, source rectangle and visibility; rotation, origin and effect are not copied.
         /// </summary>
         void LocalizationManager_LanguageChanged(LocalizationManager.Language newLanguage)
         {
@@ -118,6 +118,7 @@ namespace Tomahawk.Runtime.Logic.UI.Components
                 sprite.DestinationRectangle = s.DestinationRectangle;
                 sprite.Color = s.Color;
                 sprite.SourceRectangle = s.SourceRectangle;
+                sprite.Visible = s.Visible;
                 s = null;
             }
         }

@@ -113,7 +113,7 @@ namespace Tomahawk.Runtime.Logic.UI.Components
         private void LocalizationManager_LanguageChanged(Localization.LocalizationManager.Language newLanguage)
         {
             // On a language change the sprite is rebuilt for the new asset. Its play state, mute,
-            // loop, depth, placement, colour and source rectangle are carried over.
+            // loop, depth, placement, colour, source rectangle and visibility are carried over.
             Engine.Instance.LocalizationManager.GetLocalizedString(this.videoAsset, out localizedVideoAsset);
 
             if (sprite != null)
@@ -133,6 +133,7 @@ namespace Tomahawk.Runtime.Logic.UI.Components
                 sprite.DestinationRectangle = oldSprite.DestinationRectangle;
                 sprite.Color = oldSprite.Color;
                 sprite.SourceRectangle = oldSprite.SourceRectangle;
+                sprite.Visible = oldSprite.Visible;
 
                 oldSprite = null;
             }
