@@ -113,20 +113,31 @@ namespace Tests
             Assert.Equal(target, Engine.Instance.TargetElapsedTime);
         }
 
-        [Fact]
-        public void LoadingScreenImageKeepsATextureItSharesWhenAnotherIsLocalizedAway()
+        /// <summary>
+        /// Writes a localization package in English and in Spanish, each given as its phrase
+        /// elements, to a new temp folder; returns the path that LoadPackage takes.
+        /// </summary>
+        internal static string WritePackage(string name, string english, string spanish)
         {
             string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
             Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, "Screens.En"),
-                "<LocalizationPackage name=\"Screens\" language=\"En\"><Phrases id=\"logo\">Tomahawk.Content\\Tests\\Logo</Phrases></LocalizationPackage>");
-            File.WriteAllText(Path.Combine(dir, "Screens.Es"),
-                "<LocalizationPackage name=\"Screens\" language=\"Es\"><Phrases id=\"logo\">Tomahawk.Content\\Tests\\Logotipo</Phrases></LocalizationPackage>");
+            File.WriteAllText(Path.Combine(dir, name + ".En"),
+                "<LocalizationPackage name=\"" + name + "\" language=\"En\">" + english + "</LocalizationPackage>");
+            File.WriteAllText(Path.Combine(dir, name + ".Es"),
+                "<LocalizationPackage name=\"" + name + "\" language=\"Es\">" + spanish + "</LocalizationPackage>");
+            return Path.Combine(dir, name);
+        }
+
+        [Fact]
+        public void LoadingScreenImageKeepsATextureItSharesWhenAnotherIsLocalizedAway()
+        {
+            string package = WritePackage("Screens", "<Phrases id=\"logo\">Tomahawk.Content\\Tests\\Logo</Phrases>",
+                "<Phrases id=\"logo\">Tomahawk.Content\\Tests\\Logotipo</Phrases>");
             RenderingTests.WriteContent("Tomahawk.Content\\Tests\\Logo.xnb", "");
             RenderingTests.WriteContent("Tomahawk.Content\\Tests\\Logotipo.xnb", "");
             LocalizationManager localization = Engine.Instance.LocalizationManager;
             localization.SetLangugage(LocalizationManager.Language.En);
-            localization.LoadPackage(Path.Combine(dir, "Screens"));
+            localization.LoadPackage(package);
             var screen = new LoadingScreen();
             screen.Controls.Add(new UIImage { TextureName = "##Screens@logo", Localized = true });
             screen.Controls.Add(new UIImage { TextureName = "Tomahawk.Content\\Tests\\Logo" });
@@ -200,12 +211,7 @@ namespace Tests
         [Fact]
         public void LocalizationLooksUpPhrasesAndSwitchesLanguage()
         {
-            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-            Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, "Menus.En"),
-                "<LocalizationPackage name=\"Menus\" language=\"En\"><Phrases id=\"start\">Start</Phrases></LocalizationPackage>");
-            File.WriteAllText(Path.Combine(dir, "Menus.Es"),
-                "<LocalizationPackage name=\"Menus\" language=\"Es\"><Phrases id=\"start\">Empezar</Phrases></LocalizationPackage>");
+            string package = WritePackage("Menus", "<Phrases id=\"start\">Start</Phrases>", "<Phrases id=\"start\">Empezar</Phrases>");
             LocalizationManager localization = Engine.Instance.LocalizationManager;
             localization.SetLangugage(LocalizationManager.Language.En);
             var changes = new List<LocalizationManager.Language>();
@@ -215,7 +221,7 @@ namespace Tests
 
             try
             {
-                Assert.Equal("Menus", localization.LoadPackage(Path.Combine(dir, "Menus")));
+                Assert.Equal("Menus", localization.LoadPackage(package));
                 Assert.True(localization.GetLocalizedString("##start", out text));
                 Assert.True(localization.SetLangugage(LocalizationManager.Language.Es));
                 Assert.False(localization.SetLangugage(LocalizationManager.Language.Es));

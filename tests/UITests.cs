@@ -209,21 +209,16 @@ namespace Tests
         [Fact]
         public void LocalizedVideoAndImageSwitchToTheAssetsOfTheNewLanguage()
         {
-            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-            Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, "Clips.En"),
-                "<LocalizationPackage name=\"Clips\" language=\"En\"><Phrases id=\"intro\">Tomahawk.Content\\UITests\\Intro</Phrases>" +
-                "<Phrases id=\"poster\">Tomahawk.Content\\UITests\\Poster</Phrases></LocalizationPackage>");
-            File.WriteAllText(Path.Combine(dir, "Clips.Es"),
-                "<LocalizationPackage name=\"Clips\" language=\"Es\"><Phrases id=\"intro\">Tomahawk.Content\\UITests\\Entrada</Phrases>" +
-                "<Phrases id=\"poster\">Tomahawk.Content\\UITests\\Cartel</Phrases></LocalizationPackage>");
+            string package = RuntimeTests.WritePackage("Clips",
+                "<Phrases id=\"intro\">Tomahawk.Content\\UITests\\Intro</Phrases><Phrases id=\"poster\">Tomahawk.Content\\UITests\\Poster</Phrases>",
+                "<Phrases id=\"intro\">Tomahawk.Content\\UITests\\Entrada</Phrases><Phrases id=\"poster\">Tomahawk.Content\\UITests\\Cartel</Phrases>");
             RenderingTests.WriteContent("Tomahawk.Content\\UITests\\Intro.xnb", "");
             RenderingTests.WriteContent("Tomahawk.Content\\UITests\\Entrada.xnb", "");
             RenderingTests.WriteContent("Tomahawk.Content\\UITests\\Poster.xnb", "");
             RenderingTests.WriteContent("Tomahawk.Content\\UITests\\Cartel.xnb", "");
             LocalizationManager localization = Engine.Instance.LocalizationManager;
             localization.SetLangugage(LocalizationManager.Language.En);
-            localization.LoadPackage(Path.Combine(dir, "Clips"));
+            localization.LoadPackage(package);
             XUIScene scene = CreateMenu("UITestVideoMenu", "<Controls xsi:type=\"XUIVideo\" name=\"Intro\"><Video video=\"##Clips@intro\" /></Controls>" +
                 "<Controls xsi:type=\"XUIImage\" name=\"Poster\"><Image texture=\"##Clips@poster\" /></Controls>");
             var intro = (XUIVideo)scene.GetControlByName("Intro");
